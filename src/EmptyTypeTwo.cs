@@ -1,0 +1,10 @@
+/// <summary>
+/// Class with no members beyond an empty constructor.
+/// </summary>
+public sealed class EmptyTypeTwo
+{
+    // Methods
+    public EmptyTypeTwo()
+    {
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Runtime.InteropServices;
+
+/// <summary>
+/// Shell32 imports for creating and freeing item ID lists and for opening a folder window with
+/// items selected.
+/// </summary>
+public sealed class ShellInterop
+{
+    [DllImport("shell32.dll", CharSet=CharSet.Auto)]
+    private static extern IntPtr ILCreateFromPathW(string pszPath);
+    [DllImport("shell32.dll")]
+    private static extern int SHOpenFolderAndSelectItems(IntPtr pidlFolder, int cidl, IntPtr apidl, int dwFlags);
+    [DllImport("shell32.dll", SetLastError=false, CharSet=CharSet.Auto)]
+    private static extern void ILFree(IntPtr pidlList);
+}
