@@ -1,10 +1,44 @@
+using System.Diagnostics;
+
 /// <summary>
-/// Class with no members beyond an empty constructor.
+/// Opens the program's web pages and clicked links in the browser.
 /// </summary>
 public sealed class EmptyTypeOne
 {
+    // Fields
+    // The real addresses are not in the code; these are placeholders.
+    private const string SiteAddress = "https://example.org/";
+
     // Methods
     public EmptyTypeOne()
     {
+    }
+
+    public static void OpenLink(string Url, bool UseShellExecute)
+    {
+        ProcessStartInfo startInfo = new ProcessStartInfo(Url);
+        startInfo.UseShellExecute = UseShellExecute;
+        Process.Start(startInfo);
+    }
+
+    /// <summary>
+    /// Opens the forum.
+    /// </summary>
+    public static void OpenLink(bool UseShellExecute)
+    {
+        OpenLink(SiteAddress + "forum", UseShellExecute);
+    }
+
+    public static void OpenWebsite(bool UseShellExecute)
+    {
+        OpenLink(SiteAddress, UseShellExecute);
+    }
+
+    /// <summary>
+    /// Opens the download page.
+    /// </summary>
+    public static void ShowUpdate(bool UseShellExecute)
+    {
+        OpenLink(SiteAddress + "download", UseShellExecute);
     }
 }

@@ -1,10 +1,17 @@
+using System.IO;
+
 /// <summary>
-/// Class with no members beyond an empty constructor.
+/// File operations for the profile editor.
 /// </summary>
 public sealed class EmptyTypeThree
 {
     // Methods
     public EmptyTypeThree()
     {
+    }
+
+    public static void DeleteFile(string FilePath)
+    {
+        File.Delete(FilePath);
     }
 }

@@ -1,10 +1,26 @@
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Windows.Forms;
+
 /// <summary>
-/// Class with no members beyond an empty constructor.
+/// Paints controls with a gradient background.
 /// </summary>
 public sealed class EmptyTypeTwo
 {
     // Methods
     public EmptyTypeTwo()
     {
+    }
+
+    /// <summary>
+    /// Fills the control's client area with a linear gradient from the first to the second colour
+    /// at the given angle in degrees.
+    /// </summary>
+    public static void PaintGradient(Control Target, Color First, Color Second, float Angle, PaintEventArgs e)
+    {
+        using (LinearGradientBrush brush = new LinearGradientBrush(Target.ClientRectangle, First, Second, Angle))
+        {
+            e.Graphics.FillRectangle(brush, Target.ClientRectangle);
+        }
     }
 }

@@ -17,3 +17,5 @@ public sealed class FinishedEventArgs : EventArgs
         return this.IsCanceled;
     }
 }
+
+public delegate void FinishedHandler(object sender, FinishedEventArgs e);

@@ -291,20 +291,20 @@ public sealed class MainForm : System.Windows.Forms.Form {
 		// shown (currentIndex) is written back from the controls before another one is loaded.
 		if (currentIndex > -1) {
 			Program.Profiles[currentIndex].SetEncoding(encodingComboBox.GetSelectedEncoding());
-			Program.Profiles[currentIndex].Masks.Clear();
+			Program.Profiles[currentIndex].Extensions.Clear();
 			int ruleCount;
 			// Each saved mask gets the separator put back in front of it. The load loop below
 			// depends on this, since it just appends the stored masks one after another to rebuild
 			// the text.
 			foreach (string mask in masksTextBox.Text.Replace((StringLoader.GetString(-1458912314)), (string.Empty)).Split(new string[]{ (StringLoader.GetString(-1458912306)) }, System.StringSplitOptions.RemoveEmptyEntries)) {
-				Program.Profiles[currentIndex].Masks.Add((StringLoader.GetString(-1458912306)) + mask);
+				Program.Profiles[currentIndex].Extensions.Add((StringLoader.GetString(-1458912306)) + mask);
 			}
 			
-			Program.Profiles[currentIndex].SetOptionOne(optionOneCheckBox.Checked);
-			Program.Profiles[currentIndex].SetOptionTwo(optionTwoCheckBox.Checked);
-			Program.Profiles[currentIndex].SetOptionThree(optionThreeCheckBox.Checked);
-			Program.Profiles[currentIndex].SetExtraEnabled(extraCheckBox.Checked);
-			Program.Profiles[currentIndex].SetExtraText(extraTextBox.Text.Replace((StringLoader.GetString(-1458912314)), (string.Empty)));
+			Program.Profiles[currentIndex].SetSkipReadOnly(optionOneCheckBox.Checked);
+			Program.Profiles[currentIndex].SetSkipHidden(optionTwoCheckBox.Checked);
+			Program.Profiles[currentIndex].SetLimitSize(optionThreeCheckBox.Checked);
+			Program.Profiles[currentIndex].SetWholeWord(extraCheckBox.Checked);
+			Program.Profiles[currentIndex].SetSeparators(extraTextBox.Text.Replace((StringLoader.GetString(-1458912314)), (string.Empty)));
 			Program.Profiles[currentIndex].Rules.Clear();
 			// The last grid row is the new-row placeholder, so it is left out. With 3 rules
 			// Rows.Count is 4 and rows 0 to 2 are saved.
@@ -326,15 +326,15 @@ public sealed class MainForm : System.Windows.Forms.Form {
 			encodingComboBox.SetSelectedEncoding(Program.Profiles[newIndex].GetEncoding());
 			masksTextBox.Text = (string.Empty);
 			
-			foreach (string mask in Program.Profiles[newIndex].Masks) {
+			foreach (string mask in Program.Profiles[newIndex].Extensions) {
 				masksTextBox.AppendText(mask);
 			}
 			
-			optionOneCheckBox.Checked = Program.Profiles[newIndex].GetOptionOne();
-			optionTwoCheckBox.Checked = Program.Profiles[newIndex].GetOptionTwo();
-			optionThreeCheckBox.Checked = Program.Profiles[newIndex].GetOptionThree();
-			extraCheckBox.Checked = Program.Profiles[newIndex].GetExtraEnabled();
-			extraTextBox.Text = (Program.Profiles[newIndex].GetExtraText());
+			optionOneCheckBox.Checked = Program.Profiles[newIndex].GetSkipReadOnly();
+			optionTwoCheckBox.Checked = Program.Profiles[newIndex].GetSkipHidden();
+			optionThreeCheckBox.Checked = Program.Profiles[newIndex].GetLimitSize();
+			extraCheckBox.Checked = Program.Profiles[newIndex].GetWholeWord();
+			extraTextBox.Text = (Program.Profiles[newIndex].GetSeparators());
 			rulesGrid.SuspendLayout();
 			rulesGrid.Rows.Clear();
 			
@@ -410,7 +410,7 @@ public sealed class MainForm : System.Windows.Forms.Form {
 	private void NewProfileMenuItem_Click(object sender, EventArgs e) {
 		if (!EditExistingNewProfile()) {
 			Item profile;
-			(profile = new Item((StringLoader.GetString(-1458912263)))).Masks = new System.Collections.Generic.List<string>((new string[]{ (StringLoader.GetString(-1458912349)), (StringLoader.GetString(-1458912340)), (StringLoader.GetString(-1458912327)) }));
+			(profile = new Item((StringLoader.GetString(-1458912263)))).Extensions = new System.Collections.Generic.List<string>((new string[]{ (StringLoader.GetString(-1458912349)), (StringLoader.GetString(-1458912340)), (StringLoader.GetString(-1458912327)) }));
 			// Marked modified because the new profile does not exist on disk yet.
 			profile.SetModified(true);
 			Program.Profiles.Add(profile);

@@ -16,15 +16,15 @@ public sealed class SearchForm : Form {
         InitializeComponent();
         targetGrid = grid;
         this.profileIndex = profileIndex;
-        searchBox.Font = Program.Config.GetFont();
-        resultsGrid.DefaultCellStyle.Font = Program.Config.GetFont();
+        searchBox.Font = Program.Config.GetEditorFont();
+        resultsGrid.DefaultCellStyle.Font = Program.Config.GetEditorFont();
         // Caps the saved height at the owner's height minus the reserved height and 100 more
         // pixels, e.g. 800 - 200 - 100 = 500, and stores the cap back in the config.
-        int maxHeight = owner.Height - Program.Config.GetReservedHeight() - 100;
-        if (Program.Config.GetSearchFormHeight() > maxHeight) {
-            Program.Config.SetSearchFormHeight(maxHeight);
+        int maxHeight = owner.Height - Program.Config.GetSecondColumnWidth() - 100;
+        if (Program.Config.GetThirdColumnWidth() > maxHeight) {
+            Program.Config.SetThirdColumnWidth(maxHeight);
         }
-        this.Size = new Size(owner.Width, Program.Config.GetSearchFormHeight());
+        this.Size = new Size(owner.Width, Program.Config.GetThirdColumnWidth());
         // Aligns the form's bottom edge with the owner's bottom edge.
         Location = new Point(owner.Location.X, owner.Location.Y + (owner.Height - this.Height));
     }

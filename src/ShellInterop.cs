@@ -13,4 +13,21 @@ public sealed class ShellInterop
     private static extern int SHOpenFolderAndSelectItems(IntPtr pidlFolder, int cidl, IntPtr apidl, int dwFlags);
     [DllImport("shell32.dll", SetLastError=false, CharSet=CharSet.Auto)]
     private static extern void ILFree(IntPtr pidlList);
+
+    /// <summary>
+    /// Opens the folder that holds the path, with that item selected. The item ID list is always
+    /// freed.
+    /// </summary>
+    public static void OpenFolderAndSelect(string path)
+    {
+        IntPtr pidl = ILCreateFromPathW(path);
+        try
+        {
+            SHOpenFolderAndSelectItems(pidl, 0, IntPtr.Zero, 0);
+        }
+        finally
+        {
+            ILFree(pidl);
+        }
+    }
 }

@@ -17,3 +17,5 @@ public sealed class StatusEventArgs : EventArgs
         return this.state;
     }
 }
+
+public delegate void StatusHandler(object sender, StatusEventArgs e);

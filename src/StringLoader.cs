@@ -144,6 +144,9 @@ internal static partial class StringLoader
             part = seed + -633193 - mask;
             resourceName.Append((char) part).Append((char) (part >> 16));
             Stream manifestResourceStream = executingAssembly.GetManifestResourceStream(resourceName.ToString());
+            // Without the resource there is no text to read, so the id itself is shown.
+            if (manifestResourceStream == null)
+              return id.ToString();
             int depth = 1;
             StackTrace stackTrace = new StackTrace(depth, false);
             state ^= 569562836 ^ seed ^ mask | depth;
