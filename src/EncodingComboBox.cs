@@ -12,7 +12,7 @@ public sealed class EncodingComboBox : ComboBox
         // The drop-down list style lets the user pick only listed entries, never type new ones.
         base.DropDownStyle = ComboBoxStyle.DropDownList;
         base.Sorted = true;
-        base.DisplayMember = "DisplayName";
+        base.DisplayMember = "Name";
         this.EncodingObject = Encoding.Default;
     }
 

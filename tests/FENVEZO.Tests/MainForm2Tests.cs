@@ -1,0 +1,235 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using Xunit;
+
+/// <summary>
+/// The main window as the program starts it, and the jobs it joins.
+/// </summary>
+public class MainForm2Tests : IDisposable
+{
+    private readonly string data = TestSupport.NewData();
+    private readonly string folder = TestSupport.NewFolder();
+
+    public void Dispose()
+    {
+        foreach (Form form in new List<Form>(Application.OpenForms.Cast<Form>()))
+        {
+            form.Dispose();
+        }
+        TestSupport.DeleteFolder(this.data);
+        TestSupport.DeleteFolder(this.folder);
+    }
+
+    private static void Save(params Item[] profiles)
+    {
+        foreach (Item profile in profiles) profile.SetModified(true);
+        TestSupport.RunToEnd(new ProfileSaver(new List<Item>(profiles)));
+    }
+
+    /// <summary>
+    /// Opens the main window and waits until its profiles are loaded.
+    /// </summary>
+    private static MainForm2 Open()
+    {
+        MainForm2 window = new MainForm2();
+        window.Show();
+        ProfileLoader loader = TestSupport.Field<ProfileLoader>(window, "loader");
+        TestSupport.PumpUntil(() => !loader.IsRunning());
+        return window;
+    }
+
+    private static string Status(MainForm2 window)
+    {
+        return TestSupport.Field<Label>(window, "statusLabel").Text;
+    }
+
+    private string Write(string name, string text)
+    {
+        string path = Path.Combine(this.folder, name);
+        Directory.CreateDirectory(Path.GetDirectoryName(path));
+        File.WriteAllText(path, text);
+        return path;
+    }
+
+    [Fact]
+    public void StartListsSavedProfilesSelectsTheSavedOneAndBothComeBackAfterRestart()
+    {
+        Save(new Item("alpha"), new Item("beta"));
+        Program.Config.SetSelectedProfile("beta");
+
+        MainForm2 window = Open();
+        ComboBox profiles = TestSupport.Field<ComboBox>(window, "profileComboBox");
+
+        Assert.Equal(new[] { "alpha", "beta" }, profiles.Items.Cast<string>().OrderBy(name => name));
+        Assert.Equal("beta", profiles.SelectedItem);
+        Assert.Equal(2, Program.Profiles.Count);
+
+        profiles.SelectedItem = "alpha";
+        window.Bounds = new Rectangle(30, 40, 640, 420);
+        window.Close();
+        Program.Config = new Settings();
+        Program.Config.LoadSettings();
+        window = Open();
+
+        Assert.Equal("alpha", TestSupport.Field<ComboBox>(window, "profileComboBox").SelectedItem);
+        Assert.Equal(new Rectangle(30, 40, 640, 420), window.Bounds);
+    }
+
+    [Fact]
+    public void RunAppliesTheSelectedProfileToFoldersAndListedFiles()
+    {
+        Item profile = TestSupport.Profile("code", new[] { ".txt" }, "old", "new");
+        profile.SetSkipReadOnly(true);
+        Save(profile);
+        Program.Config.SetSelectedProfile("code");
+        string inFolder = this.Write(Path.Combine("dir", "a.txt"), "old text");
+        string unchanged = this.Write(Path.Combine("dir", "b.txt"), "nothing");
+        string readOnly = this.Write(Path.Combine("dir", "r.txt"), "old");
+        File.SetAttributes(readOnly, FileAttributes.ReadOnly);
+        string other = this.Write(Path.Combine("dir", "c.md"), "old");
+        string listed = this.Write("listed.txt", "old\nold");
+
+        MainForm2 window = Open();
+        ListBox targets = TestSupport.Field<ListBox>(window, "targetsListBox");
+        targets.Items.Add(Path.Combine(this.folder, "dir"));
+        targets.Items.Add(listed);
+        TestSupport.Call(window, "RunButton_Click", null, EventArgs.Empty);
+        TestSupport.PumpUntil(() => Status(window) == "Finished.");
+
+        Assert.Equal("new text", File.ReadAllText(inFolder));
+        Assert.Equal("new" + Environment.NewLine + "new", File.ReadAllText(listed));
+        Assert.Equal("old", File.ReadAllText(readOnly));
+        Assert.Equal("old", File.ReadAllText(other));
+        TreeNodeCollection groups = TestSupport.Field<SafeTreeView>(window, "resultsTreeView").Nodes;
+        Assert.Equal(6, groups.Count);
+        Assert.Equal(new[] { listed, inFolder }, groups[0].Nodes.Cast<TreeNode>().Select(node => node.Text));
+        Assert.Equal(new[] { unchanged }, groups[1].Nodes.Cast<TreeNode>().Select(node => node.Text));
+        Assert.Equal(new[] { readOnly }, groups[2].Nodes.Cast<TreeNode>().Select(node => node.Text));
+        Assert.Equal(new[] { 2, 1, 1, 0, 0, 0 }, groups.Cast<TreeNode>().Select(node => node.Nodes.Count));
+    }
+
+    [Fact]
+    public void RunWithoutProfileOrTargetOnlyShowsTheMessage()
+    {
+        string listed = this.Write("listed.txt", "old");
+        MainForm2 window = Open();
+        TestSupport.Field<ListBox>(window, "targetsListBox").Items.Add(listed);
+
+        TestSupport.Call(window, "RunButton_Click", null, EventArgs.Empty);
+
+        Assert.Null(TestSupport.Field<FileProcessor>(window, "processor"));
+        Assert.StartsWith("Select a profile", Status(window));
+    }
+
+    [Fact]
+    public void StopEndsALongRunEarly()
+    {
+        Save(TestSupport.Profile("many", new[] { ".txt" }, "old", "new"));
+        Program.Config.SetSelectedProfile("many");
+        for (int index = 0; index < 500; index++)
+        {
+            this.Write(Path.Combine("many", index + ".txt"), "old");
+        }
+
+        MainForm2 window = Open();
+        TestSupport.Field<ListBox>(window, "targetsListBox").Items.Add(Path.Combine(this.folder, "many"));
+        TestSupport.Call(window, "RunButton_Click", null, EventArgs.Empty);
+        TestSupport.Call(window, "StopButton_Click", null, EventArgs.Empty);
+        TestSupport.PumpUntil(() => !TestSupport.Field<FileProcessor>(window, "processor").IsRunning());
+
+        Assert.Equal("Stopped.", Status(window));
+        Assert.True(TestSupport.Field<FileProcessor>(window, "processor").ModifiedFiles.Count < 500);
+    }
+
+    [DllImport("libc")]
+    private static extern int dup(int fd);
+
+    [DllImport("libc")]
+    private static extern int dup2(int fd, int target);
+
+    [Fact]
+    public void DoubleClickOnAResultOpensItsFolderWithItSelected()
+    {
+        string path = this.Write("found.txt", "x");
+        MainForm2 window = Open();
+        TreeNode node = TestSupport.Field<SafeTreeView>(window, "resultsTreeView").Nodes.Add("Modified (1)").Nodes.Add(path);
+        string output = Path.Combine(this.folder, "stdout.txt");
+
+        // The shell stand-in reports on standard output, which is caught in a file meanwhile.
+        using (FileStream stream = new FileStream(output, FileMode.Create))
+        {
+            int saved = dup(1);
+            dup2((int)stream.SafeFileHandle.DangerousGetHandle(), 1);
+            try
+            {
+                TestSupport.Call(window, "ResultsTreeView_NodeMouseDoubleClick", null, new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 2, 0, 0));
+            }
+            finally
+            {
+                dup2(saved, 1);
+            }
+        }
+
+        Assert.Equal("open folder: " + this.folder + "\nselect: found.txt\n", File.ReadAllText(output));
+    }
+
+    [Fact]
+    public void AboutBoxLinksReachTheBrowserCall()
+    {
+        MainForm2 window = Open();
+        List<Exception> errors = new List<Exception>();
+        TestSupport.ModalAction about = TestSupport.OnDialog<MainForm3>(form =>
+        {
+            Assert.NotNull(form.Icon);
+            foreach (string handler in new[] { "OnForumLinkClicked", "OnWebsiteLinkClicked", "OnUpdateButtonClick" })
+            {
+                errors.Add(Record.Exception(() => TestSupport.Call(form, handler, null, null)));
+            }
+            errors.Add(Record.Exception(() => TestSupport.Call(form, "OnInfoTextLinkClicked", null, new LinkClickedEventArgs("https://example.org/info"))));
+            form.Close();
+        });
+
+        TestSupport.Call(window, "AboutButton_Click", null, EventArgs.Empty);
+        about.Rethrow();
+
+        // Opening a browser fails under this Mono; the trace shows the call went out.
+        Assert.Equal(4, errors.Count);
+        Assert.All(errors, error =>
+        {
+            Assert.IsType<System.ComponentModel.Win32Exception>(error);
+            Assert.Contains("EmptyTypeOne.OpenLink", error.StackTrace);
+        });
+    }
+
+    [Fact]
+    public void ClosingDuringARunAsksCancelKeepsTheWindowAndOkStopsAndCloses()
+    {
+        Save(TestSupport.Profile("many", new[] { ".txt" }, "old", "new"));
+        Program.Config.SetSelectedProfile("many");
+        for (int index = 0; index < 300; index++)
+        {
+            this.Write(Path.Combine("many", index + ".txt"), "old");
+        }
+        MainForm2 window = Open();
+        TestSupport.Field<ListBox>(window, "targetsListBox").Items.Add(Path.Combine(this.folder, "many"));
+        TestSupport.Call(window, "RunButton_Click", null, EventArgs.Empty);
+        TestSupport.ModalAction cancel = TestSupport.OnDialog<MessageForm>(form => TestSupport.Field<Button>(form, "cancelButton").PerformClick());
+
+        window.Close();
+        cancel.Rethrow();
+
+        Assert.True(window.Visible);
+        TestSupport.ModalAction ok = TestSupport.OnDialog<MessageForm>(form => TestSupport.Field<Button>(form, "okButton").PerformClick());
+
+        window.Close();
+        ok.Rethrow();
+
+        Assert.False(window.Visible);
+        Assert.Single(Directory.GetFiles(Settings.SettingsFolder));
+    }
+}
