@@ -1,0 +1,189 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using Xunit;
+
+/// <summary>
+/// The profile editor (MainForm) and its search (SearchForm).
+/// </summary>
+public class MainFormTests : IDisposable
+{
+    private readonly string data = TestSupport.NewData();
+
+    public void Dispose()
+    {
+        foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+        {
+            form.Dispose();
+        }
+        TestSupport.DeleteFolder(this.data);
+    }
+
+    private static T Control<T>(Form form, string name)
+    {
+        return TestSupport.Field<T>(form, name);
+    }
+
+    private static void Select(MainForm editor, string name)
+    {
+        ListView list = Control<ListView>(editor, "profilesListView");
+        list.SelectedItems.Cast<ListViewItem>().ToList().ForEach(item => item.Selected = false);
+        if (name != null) list.Items.Cast<ListViewItem>().First(item => item.Text == name).Selected = true;
+    }
+
+    private static string[] Rules(Item profile)
+    {
+        return profile.Rules.SelectMany(rule => new[] { rule.GetFind(), rule.GetReplacement() }).ToArray();
+    }
+
+    private static MainForm OpenEditor(params Item[] profiles)
+    {
+        Program.Profiles.AddRange(profiles);
+        MainForm editor = new MainForm();
+        editor.Show();
+        return editor;
+    }
+
+    [Fact]
+    public void ProfileEditedInTheEditorIsSavedAndComesBackAfterRestart()
+    {
+        TestSupport.RunToEnd(new ProfileSaver(new List<Item> { TestSupport.Profile("alpha", new[] { ".txt" }), TestSupport.Profile("beta", new[] { ".md" }) }.Select(p => { p.SetModified(true); return p; }).ToList()));
+        MainForm2 window = new MainForm2();
+        window.Show();
+        TestSupport.PumpUntil(() => Program.Profiles.Count == 2);
+        string longFind = new string('x', 300);
+        TestSupport.ModalAction edit = TestSupport.OnDialog<MainForm>(editor =>
+        {
+            // As a click on the list would, this takes the focus off a grid cell in edit mode.
+            Control<ListView>(editor, "profilesListView").Focus();
+            Select(editor, "alpha");
+            Control<EncodingComboBox>(editor, "encodingComboBox").SetSelectedEncoding(Encoding.GetEncoding(1252));
+            Control<CheckBox>(editor, "optionOneCheckBox").Checked = true;
+            Control<CheckBox>(editor, "optionThreeCheckBox").Checked = true;
+            Control<CheckBox>(editor, "extraCheckBox").Checked = true;
+            Control<TextBox>(editor, "extraTextBox").Text = ";-";
+            DataGridView grid = Control<DataGridView>(editor, "rulesGrid");
+            grid.Rows.Add("a", "b");
+            grid.Rows.Add(longFind, "c");
+            grid.Rows.Add("é", "");
+            // Under Mono, rows added in code leave the first cell editing an empty text box,
+            // which would be committed over it; typed rules never are.
+            grid.CancelEdit();
+            grid.CurrentCell = null;
+            editor.Close();
+        });
+
+        TestSupport.Call(window, "ProfilesButton_Click", null, EventArgs.Empty);
+        edit.Rethrow();
+        TestSupport.PumpUntil(() => !TestSupport.Field<ProfileSaver>(window, "saver").IsRunning());
+        window.Close();
+        Program.Profiles = new List<Item>();
+        window = new MainForm2();
+        window.Show();
+        TestSupport.PumpUntil(() => Program.Profiles.Count == 2);
+
+        Item alpha = Program.Profiles.First(p => p.GetName() == "alpha");
+        Assert.Equal(1252, alpha.GetEncoding().CodePage);
+        Assert.Equal(new[] { true, false, true, true }, new[] { alpha.GetSkipReadOnly(), alpha.GetSkipHidden(), alpha.GetLimitSize(), alpha.GetWholeWord() });
+        Assert.Equal(";-", alpha.GetSeparators());
+        Assert.Equal(new[] { "a", "b", longFind, "c", "é", "" }, Rules(alpha));
+    }
+
+    [Fact]
+    public void NewProfileIsAddedAndMarkedModified()
+    {
+        MainForm editor = OpenEditor(new Item("alpha"));
+
+        TestSupport.Call(editor, "NewProfileMenuItem_Click", null, EventArgs.Empty);
+
+        Assert.Equal(2, Program.Profiles.Count);
+        Assert.True(Program.Profiles[1].IsModified());
+        Assert.Equal(Program.Profiles[1].GetName(), Control<ListView>(editor, "profilesListView").Items[1].Text);
+        Assert.Equal(3, Program.Profiles[1].Extensions.Count);
+    }
+
+    [Fact]
+    public void RowsAreMovedInsertedAndDeletedAndWrittenBackOnSelectionChange()
+    {
+        MainForm editor = OpenEditor(TestSupport.Profile("alpha", new[] { ".txt" }, "0", "r0", "1", "r1", "2", "r2"));
+        Select(editor, "alpha");
+        DataGridView grid = Control<DataGridView>(editor, "rulesGrid");
+        Action<int> selectRow = row => { grid.ClearSelection(); grid.Rows[row].Selected = true; };
+
+        selectRow(0);
+        TestSupport.Call(editor, "MoveRowsUp");            // the first row cannot move up
+        selectRow(1);
+        TestSupport.Call(editor, "MoveRowsUp");            // 1 0 2
+        selectRow(1);
+        TestSupport.Call(editor, "MoveRowsDown");          // 1 2 0
+        selectRow(2);
+        TestSupport.Call(editor, "InsertRow");             // 1 2 _ 0
+        selectRow(0);
+        TestSupport.Call(editor, "DeleteRows");            // 2 _ 0
+        Select(editor, null);
+
+        Assert.Equal(new[] { "2", "r2", "", "", "0", "r0" }, Rules(Program.Profiles[0]));
+        Assert.True(Program.Profiles[0].IsModified());
+    }
+
+    [Fact]
+    public void SelectedRulesMoveToAnotherProfileAndBothAreMarkedModified()
+    {
+        Item beta = new Item("beta");
+        MainForm editor = OpenEditor(TestSupport.Profile("alpha", new[] { ".txt" }, "0", "r0", "1", "r1"), beta, new Item("gamma"));
+        Select(editor, "alpha");
+        DataGridView grid = Control<DataGridView>(editor, "rulesGrid");
+        grid.ClearSelection();
+        grid.Rows[0].Selected = true;
+        Program.Profiles[0].SetModified(false);
+
+        TestSupport.Call(editor, "ProfilesDropDown_Opening", null, new System.ComponentModel.CancelEventArgs());
+        TestSupport.Call(editor, "ProfilesDropDown_ItemClicked", null, new ToolStripItemClickedEventArgs(new ToolStripMenuItem("beta")));
+        Select(editor, null);
+
+        Assert.Equal(new[] { "beta", "gamma" }, Control<ContextMenuStrip>(editor, "profilesDropDown").Items.Cast<ToolStripItem>().Select(item => item.Text));
+        Assert.Equal(new[] { "0", "r0" }, Rules(beta));
+        Assert.Equal(new[] { "1", "r1" }, Rules(Program.Profiles[0]));
+        Assert.True(beta.IsModified());
+        Assert.True(Program.Profiles[0].IsModified());
+    }
+
+    [Fact]
+    public void SortableToggleSwitchesColumnSortingAndTheSetting()
+    {
+        MainForm editor = OpenEditor();
+        DataGridView grid = Control<DataGridView>(editor, "rulesGrid");
+
+        TestSupport.Call(editor, "SortableMenuItem_Click", null, EventArgs.Empty);
+        Assert.True(Program.Config.GetFlagFirst());
+        Assert.All(grid.Columns.Cast<DataGridViewColumn>(), column => Assert.Equal(DataGridViewColumnSortMode.Automatic, column.SortMode));
+
+        TestSupport.Call(editor, "SortableMenuItem_Click", null, EventArgs.Empty);
+        Assert.False(Program.Config.GetFlagFirst());
+        Assert.All(grid.Columns.Cast<DataGridViewColumn>(), column => Assert.Equal(DataGridViewColumnSortMode.NotSortable, column.SortMode));
+    }
+
+    [Fact]
+    public void SearchFindsRulesIgnoringCaseSelectsTheRowAndCapsItsHeight()
+    {
+        MainForm editor = OpenEditor(TestSupport.Profile("alpha", new[] { ".txt" }, "Alpha", "x", "gamma", "z", "beta", "ALPHABET"));
+        Select(editor, "alpha");
+        DataGridView grid = Control<DataGridView>(editor, "rulesGrid");
+        Program.Config.SetThirdColumnWidth(5000);
+
+        using (SearchForm search = new SearchForm(editor, grid, 0))
+        {
+            search.Show();
+            Control<TextBox>(search, "searchBox").Text = " alpha ";
+            TestSupport.Call(search, "OnSearchTimerTick", null, EventArgs.Empty);
+            DataGridView results = Control<DataGridView>(search, "resultsGrid");
+            results.Rows[1].Selected = true;
+
+            Assert.Equal(new object[] { 0, 2 }, results.Rows.Cast<DataGridViewRow>().Select(row => row.Tag));
+            Assert.Equal(new[] { 2 }, grid.SelectedRows.Cast<DataGridViewRow>().Select(row => row.Index));
+            Assert.Equal(editor.Height - Program.Config.GetSecondColumnWidth() - 100, Program.Config.GetThirdColumnWidth());
+        }
+    }
+}
