@@ -36,12 +36,13 @@ public class PathAndEncodingTests : IDisposable
         using (EncodingComboBox box = new EncodingComboBox())
         {
             box.FillEncodings(Encoding.Default);
-            Assert.Equal(Encoding.Default.CodePage, box.GetSelectedEncoding().CodePage);
+            Assert.Equal(Encoding.Default.CodePage, ((EncodingInfo)box.SelectedItem).CodePage);
 
             box.SetSelectedEncoding(null);
             Assert.Equal(-1, box.SelectedIndex);
 
             box.SetSelectedEncoding(Encoding.GetEncoding(1252));
+            Assert.Equal(1252, ((EncodingInfo)box.SelectedItem).CodePage);
             Item profile = new Item("latin");
             profile.SetEncoding(box.GetSelectedEncoding());
             profile.SetModified(true);
