@@ -49,7 +49,7 @@ public class MainFormTests : IDisposable
     [Fact]
     public void ProfileEditedInTheEditorIsSavedAndComesBackAfterRestart()
     {
-        TestSupport.RunToEnd(new ProfileSaver(new List<Item> { TestSupport.Profile("alpha", new[] { ".txt" }), TestSupport.Profile("beta", new[] { ".md" }) }.Select(p => { p.SetModified(true); return p; }).ToList()));
+        TestSupport.RunToEnd(new ProfileSaver(new List<Item> { TestSupport.Profile("alpha", new[] { ".txt" }, "kept", "rule"), TestSupport.Profile("beta", new[] { ".md" }) }.Select(p => { p.SetModified(true); return p; }).ToList()));
         MainForm2 window = new MainForm2();
         window.Show();
         TestSupport.PumpUntil(() => Program.Profiles.Count == 2);
@@ -68,10 +68,6 @@ public class MainFormTests : IDisposable
             grid.Rows.Add("a", "b");
             grid.Rows.Add(longFind, "c");
             grid.Rows.Add("é", "");
-            // Under Mono, rows added in code leave the first cell editing an empty text box,
-            // which would be committed over it; typed rules never are.
-            grid.CancelEdit();
-            grid.CurrentCell = null;
             editor.Close();
         });
 
@@ -88,7 +84,7 @@ public class MainFormTests : IDisposable
         Assert.Equal(1252, alpha.GetEncoding().CodePage);
         Assert.Equal(new[] { true, false, true, true }, new[] { alpha.GetSkipReadOnly(), alpha.GetSkipHidden(), alpha.GetLimitSize(), alpha.GetWholeWord() });
         Assert.Equal(";-", alpha.GetSeparators());
-        Assert.Equal(new[] { "a", "b", longFind, "c", "é", "" }, Rules(alpha));
+        Assert.Equal(new[] { "kept", "rule", "a", "b", longFind, "c", "é", "" }, Rules(alpha));
     }
 
     [Fact]
