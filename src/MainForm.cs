@@ -342,6 +342,9 @@ public sealed class MainForm : System.Windows.Forms.Form {
 				rulesGrid.Rows.Add((object[])(new string[]{ rule.GetFind(), rule.GetReplacement() }));
 			}
 			
+			// Under Mono the first added row starts an edit before its values are set, and that
+			// empty edit would later be written over the first rule; it is dropped here.
+			rulesGrid.CancelEdit();
 			rulesGrid.ClearSelection();
 			rulesGrid.ResumeLayout();
 		} else {
