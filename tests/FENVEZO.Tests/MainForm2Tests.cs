@@ -126,24 +126,35 @@ public class MainForm2Tests : IDisposable
         Assert.StartsWith("Select a profile", Status(window));
     }
 
-    [Fact]
-    public void StopEndsALongRunEarly()
+    private const int LongRunFiles = 3000;
+
+    /// <summary>
+    /// Starts a run over a folder of many files, long enough to be stopped midway.
+    /// </summary>
+    private MainForm2 StartLongRun()
     {
         Save(TestSupport.Profile("many", new[] { ".txt" }, "old", "new"));
         Program.Config.SetSelectedProfile("many");
-        for (int index = 0; index < 500; index++)
+        for (int index = 0; index < LongRunFiles; index++)
         {
             this.Write(Path.Combine("many", index + ".txt"), "old");
         }
-
         MainForm2 window = Open();
         TestSupport.Field<ListBox>(window, "targetsListBox").Items.Add(Path.Combine(this.folder, "many"));
         TestSupport.Call(window, "RunButton_Click", null, EventArgs.Empty);
+        return window;
+    }
+
+    [Fact]
+    public void StopEndsALongRunEarly()
+    {
+        MainForm2 window = this.StartLongRun();
         TestSupport.Call(window, "StopButton_Click", null, EventArgs.Empty);
-        TestSupport.PumpUntil(() => !TestSupport.Field<FileProcessor>(window, "processor").IsRunning());
+        FileProcessor processor = TestSupport.Field<FileProcessor>(window, "processor");
+        TestSupport.PumpUntil(() => !processor.IsRunning());
 
         Assert.Equal("Stopped.", Status(window));
-        Assert.True(TestSupport.Field<FileProcessor>(window, "processor").ModifiedFiles.Count < 500);
+        Assert.True(processor.ModifiedFiles.Count < LongRunFiles);
     }
 
     [DllImport("libc")]
@@ -209,26 +220,31 @@ public class MainForm2Tests : IDisposable
     [Fact]
     public void ClosingDuringARunAsksCancelKeepsTheWindowAndOkStopsAndCloses()
     {
-        Save(TestSupport.Profile("many", new[] { ".txt" }, "old", "new"));
-        Program.Config.SetSelectedProfile("many");
-        for (int index = 0; index < 300; index++)
-        {
-            this.Write(Path.Combine("many", index + ".txt"), "old");
-        }
-        MainForm2 window = Open();
-        TestSupport.Field<ListBox>(window, "targetsListBox").Items.Add(Path.Combine(this.folder, "many"));
-        TestSupport.Call(window, "RunButton_Click", null, EventArgs.Empty);
+        MainForm2 window = this.StartLongRun();
         TestSupport.ModalAction cancel = TestSupport.OnDialog<MessageForm>(form => TestSupport.Field<Button>(form, "cancelButton").PerformClick());
 
         window.Close();
         cancel.Rethrow();
 
         Assert.True(window.Visible);
-        TestSupport.ModalAction ok = TestSupport.OnDialog<MessageForm>(form => TestSupport.Field<Button>(form, "okButton").PerformClick());
+        bool asked = false;
+        TestSupport.ModalAction ok = TestSupport.OnDialog<MessageForm>(form =>
+        {
+            asked = true;
+            TestSupport.Field<Button>(form, "okButton").PerformClick();
+        });
 
         window.Close();
         ok.Rethrow();
 
+        // The run was aborted: no more files change.
+        FileProcessor processor = TestSupport.Field<FileProcessor>(window, "processor");
+        System.Threading.Thread.Sleep(100);
+        int modified = processor.ModifiedFiles.Count;
+        System.Threading.Thread.Sleep(300);
+        Assert.True(asked);
+        Assert.Equal(modified, processor.ModifiedFiles.Count);
+        Assert.True(modified < LongRunFiles);
         Assert.False(window.Visible);
         Assert.Single(Directory.GetFiles(Settings.SettingsFolder));
     }
