@@ -113,7 +113,8 @@ public sealed class MainForm2 : System.Windows.Forms.Form {
 		processor.AddStatusHandler(new StatusHandler(Processor_Status));
 		processor.AddFinishedHandler(new FinishedHandler(Processor_Finished));
 		resultsTreeView.Nodes.Clear();
-		runButton.Enabled = false;
+		// The editor must not change the profile while the run reads it.
+		runButton.Enabled = profilesButton.Enabled = false;
 		stopButton.Enabled = true;
 		statusLabel.Text = "Running...";
 		processor.Start();
@@ -138,7 +139,7 @@ public sealed class MainForm2 : System.Windows.Forms.Form {
 		resultsTreeView.EndUpdate();
 		// The Finished flag is the Done state, which Stop sets.
 		statusLabel.Text = e.GetSucceeded() ? "Stopped." : "Finished.";
-		runButton.Enabled = true;
+		runButton.Enabled = profilesButton.Enabled = true;
 		stopButton.Enabled = false;
 	}
 	
