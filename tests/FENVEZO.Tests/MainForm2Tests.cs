@@ -17,30 +17,9 @@ public class MainForm2Tests : IDisposable
 
     public void Dispose()
     {
-        foreach (Form form in new List<Form>(Application.OpenForms.Cast<Form>()))
-        {
-            form.Dispose();
-        }
+        TestSupport.DisposeForms();
         TestSupport.DeleteFolder(this.data);
         TestSupport.DeleteFolder(this.folder);
-    }
-
-    private static void Save(params Item[] profiles)
-    {
-        foreach (Item profile in profiles) profile.SetModified(true);
-        TestSupport.RunToEnd(new ProfileSaver(new List<Item>(profiles)));
-    }
-
-    /// <summary>
-    /// Opens the main window and waits until its profiles are loaded.
-    /// </summary>
-    private static MainForm2 Open()
-    {
-        MainForm2 window = new MainForm2();
-        window.Show();
-        ProfileLoader loader = TestSupport.Field<ProfileLoader>(window, "loader");
-        TestSupport.PumpUntil(() => !loader.IsRunning());
-        return window;
     }
 
     private static string Status(MainForm2 window)
@@ -59,10 +38,10 @@ public class MainForm2Tests : IDisposable
     [Fact]
     public void StartListsSavedProfilesSelectsTheSavedOneAndBothComeBackAfterRestart()
     {
-        Save(new Item("alpha"), new Item("beta"));
+        TestSupport.SaveProfiles(new Item("alpha"), new Item("beta"));
         Program.Config.SetSelectedProfile("beta");
 
-        MainForm2 window = Open();
+        MainForm2 window = TestSupport.OpenMainWindow();
         ComboBox profiles = TestSupport.Field<ComboBox>(window, "profileComboBox");
 
         Assert.Equal(new[] { "alpha", "beta" }, profiles.Items.Cast<string>().OrderBy(name => name));
@@ -74,7 +53,7 @@ public class MainForm2Tests : IDisposable
         window.Close();
         Program.Config = new Settings();
         Program.Config.LoadSettings();
-        window = Open();
+        window = TestSupport.OpenMainWindow();
 
         Assert.Equal("alpha", TestSupport.Field<ComboBox>(window, "profileComboBox").SelectedItem);
         Assert.Equal(new Rectangle(30, 40, 640, 420), window.Bounds);
@@ -85,7 +64,7 @@ public class MainForm2Tests : IDisposable
     {
         Item profile = TestSupport.Profile("code", new[] { ".txt" }, "old", "new");
         profile.SetSkipReadOnly(true);
-        Save(profile);
+        TestSupport.SaveProfiles(profile);
         Program.Config.SetSelectedProfile("code");
         string inFolder = this.Write(Path.Combine("dir", "a.txt"), "old text");
         string unchanged = this.Write(Path.Combine("dir", "b.txt"), "nothing");
@@ -94,7 +73,7 @@ public class MainForm2Tests : IDisposable
         string other = this.Write(Path.Combine("dir", "c.md"), "old");
         string listed = this.Write("listed.txt", "old\nold");
 
-        MainForm2 window = Open();
+        MainForm2 window = TestSupport.OpenMainWindow();
         ListBox targets = TestSupport.Field<ListBox>(window, "targetsListBox");
         targets.Items.Add(Path.Combine(this.folder, "dir"));
         targets.Items.Add(listed);
@@ -117,7 +96,7 @@ public class MainForm2Tests : IDisposable
     public void RunWithoutProfileOrTargetOnlyShowsTheMessage()
     {
         string listed = this.Write("listed.txt", "old");
-        MainForm2 window = Open();
+        MainForm2 window = TestSupport.OpenMainWindow();
         TestSupport.Field<ListBox>(window, "targetsListBox").Items.Add(listed);
 
         TestSupport.Call(window, "RunButton_Click", null, EventArgs.Empty);
@@ -133,13 +112,13 @@ public class MainForm2Tests : IDisposable
     /// </summary>
     private MainForm2 StartLongRun()
     {
-        Save(TestSupport.Profile("many", new[] { ".txt" }, "old", "new"));
+        TestSupport.SaveProfiles(TestSupport.Profile("many", new[] { ".txt" }, "old", "new"));
         Program.Config.SetSelectedProfile("many");
         for (int index = 0; index < LongRunFiles; index++)
         {
             this.Write(Path.Combine("many", index + ".txt"), "old");
         }
-        MainForm2 window = Open();
+        MainForm2 window = TestSupport.OpenMainWindow();
         TestSupport.Field<ListBox>(window, "targetsListBox").Items.Add(Path.Combine(this.folder, "many"));
         TestSupport.Call(window, "RunButton_Click", null, EventArgs.Empty);
         return window;
@@ -167,7 +146,7 @@ public class MainForm2Tests : IDisposable
     public void DoubleClickOnAResultOpensItsFolderWithItSelected()
     {
         string path = this.Write("found.txt", "x");
-        MainForm2 window = Open();
+        MainForm2 window = TestSupport.OpenMainWindow();
         TreeNode node = TestSupport.Field<SafeTreeView>(window, "resultsTreeView").Nodes.Add("Modified (1)").Nodes.Add(path);
         string output = Path.Combine(this.folder, "stdout.txt");
 
@@ -192,7 +171,7 @@ public class MainForm2Tests : IDisposable
     [Fact]
     public void AboutBoxLinksReachTheBrowserCall()
     {
-        MainForm2 window = Open();
+        MainForm2 window = TestSupport.OpenMainWindow();
         List<Exception> errors = new List<Exception>();
         TestSupport.ModalAction about = TestSupport.OnDialog<MainForm3>(form =>
         {

@@ -14,10 +14,7 @@ public class MainFormTests : IDisposable
 
     public void Dispose()
     {
-        foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
-        {
-            form.Dispose();
-        }
+        TestSupport.DisposeForms();
         TestSupport.DeleteFolder(this.data);
     }
 
@@ -49,10 +46,8 @@ public class MainFormTests : IDisposable
     [Fact]
     public void ProfileEditedInTheEditorIsSavedAndComesBackAfterRestart()
     {
-        TestSupport.RunToEnd(new ProfileSaver(new List<Item> { TestSupport.Profile("alpha", new[] { ".txt" }, "kept", "rule"), TestSupport.Profile("beta", new[] { ".md" }) }.Select(p => { p.SetModified(true); return p; }).ToList()));
-        MainForm2 window = new MainForm2();
-        window.Show();
-        TestSupport.PumpUntil(() => Program.Profiles.Count == 2);
+        TestSupport.SaveProfiles(TestSupport.Profile("alpha", new[] { ".txt" }, "kept", "rule"), TestSupport.Profile("beta", new[] { ".md" }));
+        MainForm2 window = TestSupport.OpenMainWindow();
         string longFind = new string('x', 300);
         TestSupport.ModalAction edit = TestSupport.OnDialog<MainForm>(editor =>
         {
@@ -76,9 +71,7 @@ public class MainFormTests : IDisposable
         TestSupport.PumpUntil(() => !TestSupport.Field<ProfileSaver>(window, "saver").IsRunning());
         window.Close();
         Program.Profiles = new List<Item>();
-        window = new MainForm2();
-        window.Show();
-        TestSupport.PumpUntil(() => Program.Profiles.Count == 2);
+        TestSupport.OpenMainWindow();
 
         Item alpha = Program.Profiles.First(p => p.GetName() == "alpha");
         Assert.Equal(1252, alpha.GetEncoding().CodePage);

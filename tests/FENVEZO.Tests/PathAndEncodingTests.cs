@@ -45,8 +45,7 @@ public class PathAndEncodingTests : IDisposable
             Assert.Equal(1252, ((EncodingInfo)box.SelectedItem).CodePage);
             Item profile = new Item("latin");
             profile.SetEncoding(box.GetSelectedEncoding());
-            profile.SetModified(true);
-            TestSupport.RunToEnd(new ProfileSaver(new System.Collections.Generic.List<Item> { profile }));
+            TestSupport.SaveProfiles(profile);
             ProfileLoader loader = new ProfileLoader();
             TestSupport.RunToEnd(loader);
 

@@ -68,6 +68,35 @@ internal static class TestSupport
     }
 
     /// <summary>
+    /// Writes the profiles as the program saves modified ones.
+    /// </summary>
+    public static void SaveProfiles(params Item[] profiles)
+    {
+        foreach (Item profile in profiles) profile.SetModified(true);
+        RunToEnd(new ProfileSaver(new List<Item>(profiles)));
+    }
+
+    /// <summary>
+    /// Opens the main window as the program starts it, and waits until its profiles are loaded.
+    /// </summary>
+    public static MainForm2 OpenMainWindow()
+    {
+        MainForm2 window = new MainForm2();
+        window.Show();
+        ProfileLoader loader = Field<ProfileLoader>(window, "loader");
+        PumpUntil(() => !loader.IsRunning());
+        return window;
+    }
+
+    public static void DisposeForms()
+    {
+        foreach (Form form in new List<Form>(System.Linq.Enumerable.Cast<Form>(Application.OpenForms)))
+        {
+            form.Dispose();
+        }
+    }
+
+    /// <summary>
     /// Starts the worker and pumps until its Finished event, which it returns.
     /// </summary>
     public static FinishedEventArgs RunToEnd(WorkerBase worker)
