@@ -189,7 +189,6 @@ public sealed class MainForm2 : System.Windows.Forms.Form {
 		
 		// When maximized or minimized, RestoreBounds keeps the normal bounds.
 		Program.Config.SetWindowBounds((WindowState == FormWindowState.Normal) ? Bounds : RestoreBounds);
-		Program.Config.SetSelectedProfile(profileComboBox.Text);
 		Program.Config.SaveSettings();
 	}
 	
