@@ -193,13 +193,13 @@ public sealed class MainForm : System.Windows.Forms.Form {
 			// overtaking one another.
 			for (int row = 0; row < rowCount; row++) {
 				if (rulesGrid.Rows[row].Selected) {
-					DataGridViewRow gridRow = rulesGrid.Rows[row];
-					// A copy is inserted above and the original is then removed. After the insert
-					// the original sits at row + 1. Example: row 3 is selected, the copy goes to
-					// 2, the original shifts to 4 and row 4 is removed.
-					rulesGrid.Rows.Insert(row - 1, new object[]{ gridRow.Cells[0].Value, gridRow.Cells[1].Value });
-					rulesGrid.Rows[row - 1].Selected = true;
-					rulesGrid.Rows.RemoveAt(row + 1);
+					DataGridViewRow gridRow = rulesGrid.Rows[row - 1];
+					// The selected row stays and the row above it moves below it: under Mono,
+					// removing the row that holds the current cell clears the selection and
+					// selects the next row. Example: row 3 is selected, a copy of row 2 goes to 4
+					// and row 2 is removed, so the selected row ends up at 2.
+					rulesGrid.Rows.Insert(row + 1, new object[]{ gridRow.Cells[0].Value, gridRow.Cells[1].Value });
+					rulesGrid.Rows.RemoveAt(row - 1);
 				}
 			}
 			rulesGrid.ResumeLayout();
@@ -217,13 +217,13 @@ public sealed class MainForm : System.Windows.Forms.Form {
 			// twice.
 			for (int row = rowCount - 1; row >= 0; row--) {
 				if (rulesGrid.Rows[row].Selected) {
-					DataGridViewRow gridRow = rulesGrid.Rows[row];
-					// Inserting at row + 2 puts the copy below the next row while the original
-					// stays at row. Example: row 2 is selected, the copy lands at 4, row 2 is
-					// removed and the copy ends up at 3.
-					rulesGrid.Rows.Insert(row + 2, new object[]{ gridRow.Cells[0].Value, gridRow.Cells[1].Value });
-					rulesGrid.Rows[row + 2].Selected = true;
-					rulesGrid.Rows.RemoveAt(row);
+					DataGridViewRow gridRow = rulesGrid.Rows[row + 1];
+					// As in MoveRowsUp the selected row stays: a copy of the row below it is
+					// inserted above it and the original below is removed. Example: row 2 is
+					// selected, a copy of row 3 goes to 2, the selected row shifts to 3 and row 4
+					// is removed.
+					rulesGrid.Rows.Insert(row, new object[]{ gridRow.Cells[0].Value, gridRow.Cells[1].Value });
+					rulesGrid.Rows.RemoveAt(row + 2);
 				}
 			}
 			rulesGrid.ResumeLayout();
@@ -447,6 +447,8 @@ public sealed class MainForm : System.Windows.Forms.Form {
 		bool hasSelection = (rulesGrid.SelectedRows.Count > 0);
 		int rowCount = rulesGrid.Rows.Count;
 		insertRowMenuItem.Enabled = deleteRowsMenuItem.Enabled = hasSelection;
+		// Mono opens a submenu only when it already has entries, so it is filled here.
+		ProfilesDropDown_Opening(sender, e);
 		
 		if (hasSelection) {
 			// Uses the same conditions as MoveRowsUp and MoveRowsDown, so the menu state matches

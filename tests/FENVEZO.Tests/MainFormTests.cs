@@ -93,27 +93,37 @@ public class MainFormTests : IDisposable
         Assert.Equal(3, Program.Profiles[1].Extensions.Count);
     }
 
+    /// <summary>
+    /// Selects rows as a click (or a shift-click for a block) does: the last clicked row holds
+    /// the grid's current cell.
+    /// </summary>
+    private static void Click(DataGridView grid, int first, int last)
+    {
+        grid.CurrentCell = grid.Rows[last].Cells[0];
+        for (int row = first; row <= last; row++) grid.Rows[row].Selected = true;
+    }
+
     [Fact]
     public void RowsAreMovedInsertedAndDeletedAndWrittenBackOnSelectionChange()
     {
-        MainForm editor = OpenEditor(TestSupport.Profile("alpha", new[] { ".txt" }, "0", "r0", "1", "r1", "2", "r2"));
+        MainForm editor = OpenEditor(TestSupport.Profile("alpha", new[] { ".txt" }, "0", "r0", "1", "r1", "2", "r2", "3", "r3"));
         Select(editor, "alpha");
         DataGridView grid = Control<DataGridView>(editor, "rulesGrid");
-        Action<int> selectRow = row => { grid.ClearSelection(); grid.Rows[row].Selected = true; };
 
-        selectRow(0);
+        Click(grid, 2, 2);
+        TestSupport.Call(editor, "MoveRowsUp");            // 0 2 1 3
+        TestSupport.Call(editor, "MoveRowsUp");            // 2 0 1 3
         TestSupport.Call(editor, "MoveRowsUp");            // the first row cannot move up
-        selectRow(1);
-        TestSupport.Call(editor, "MoveRowsUp");            // 1 0 2
-        selectRow(1);
-        TestSupport.Call(editor, "MoveRowsDown");          // 1 2 0
-        selectRow(2);
-        TestSupport.Call(editor, "InsertRow");             // 1 2 _ 0
-        selectRow(0);
-        TestSupport.Call(editor, "DeleteRows");            // 2 _ 0
+        TestSupport.Call(editor, "MoveRowsDown");          // 0 2 1 3
+        Click(grid, 1, 2);
+        TestSupport.Call(editor, "MoveRowsDown");          // 0 3 2 1
+        TestSupport.Call(editor, "MoveRowsDown");          // the last rule cannot move down
+        TestSupport.Call(editor, "InsertRow");             // 0 3 _ 2 1
+        Click(grid, 0, 0);
+        TestSupport.Call(editor, "DeleteRows");            // 3 _ 2 1
         Select(editor, null);
 
-        Assert.Equal(new[] { "2", "r2", "", "", "0", "r0" }, Rules(Program.Profiles[0]));
+        Assert.Equal(new[] { "3", "r3", "", "", "2", "r2", "1", "r1" }, Rules(Program.Profiles[0]));
         Assert.True(Program.Profiles[0].IsModified());
     }
 
@@ -124,15 +134,16 @@ public class MainFormTests : IDisposable
         MainForm editor = OpenEditor(TestSupport.Profile("alpha", new[] { ".txt" }, "0", "r0", "1", "r1"), beta, new Item("gamma"));
         Select(editor, "alpha");
         DataGridView grid = Control<DataGridView>(editor, "rulesGrid");
-        grid.ClearSelection();
-        grid.Rows[0].Selected = true;
+        Click(grid, 0, 0);
         Program.Profiles[0].SetModified(false);
 
-        TestSupport.Call(editor, "ProfilesDropDown_Opening", null, new System.ComponentModel.CancelEventArgs());
-        TestSupport.Call(editor, "ProfilesDropDown_ItemClicked", null, new ToolStripItemClickedEventArgs(new ToolStripMenuItem("beta")));
+        Control<ContextMenuStrip>(editor, "rulesMenu").Show(grid, new System.Drawing.Point(5, 5));
+        ToolStripItemCollection targets = Control<ToolStripMenuItem>(editor, "moveToProfileMenuItem").DropDownItems;
+        Assert.Equal(new[] { "beta", "gamma" }, targets.Cast<ToolStripItem>().Select(item => item.Text));
+        // Under Mono a click on a submenu entry raises its menu's ItemClicked.
+        TestSupport.Call(Control<ContextMenuStrip>(editor, "profilesDropDown"), "OnItemClicked", new ToolStripItemClickedEventArgs(targets[0]));
         Select(editor, null);
 
-        Assert.Equal(new[] { "beta", "gamma" }, Control<ContextMenuStrip>(editor, "profilesDropDown").Items.Cast<ToolStripItem>().Select(item => item.Text));
         Assert.Equal(new[] { "0", "r0" }, Rules(beta));
         Assert.Equal(new[] { "1", "r1" }, Rules(Program.Profiles[0]));
         Assert.True(beta.IsModified());
