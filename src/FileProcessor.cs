@@ -84,8 +84,8 @@ internal sealed class FileProcessor : WorkerBase
 
                 List<string> contentsList = new List<string>();
                 int contentsCount;
-                // Open or read errors propagate to the caller; under DirSearch they end that
-                // folder's scan.
+                // Open or read errors propagate to the caller, which lists them and goes on with
+                // the next file.
                 StreamReader reader = new StreamReader(new FileStream(File, FileMode.Open, FileAccess.Read, FileShare.None), this.FindReplceObject.GetEncoding());
                 
                 try
@@ -94,8 +94,8 @@ internal sealed class FileProcessor : WorkerBase
                     {
                         // This is the raw byte length of the stream, not a character count.
                         long lengthDelta = reader.BaseStream.Length;
-                        if (lengthDelta > 500000 || lengthDelta < 10000)
-                        {   // only files of 10000 to 500000 bytes are processed
+                        if (lengthDelta > 500000)
+                        {   // only files up to 500000 bytes are processed
                             this.OversizedFiles.Add(File);
                             return;
                         }
@@ -255,7 +255,8 @@ internal sealed class FileProcessor : WorkerBase
             {
                 // Setting Done stops the scan between files and between folders.
                 if (this.IsDone()) return;
-                this.FileOrDirSearch(file);
+                try { this.FileOrDirSearch(file); }
+                catch (Exception error) { this.ErrorMessages.Add(error.Message); }
             }
 
             foreach (string dir in Directory.GetDirectories(sDir))
@@ -277,7 +278,11 @@ internal sealed class FileProcessor : WorkerBase
         isCharsCount = this.sChars.Length;
 
         // Listed files are handled first, then each folder recursively.
-        foreach (String item in this.FileList) FileOrDirSearch(item);
+        foreach (String item in this.FileList)
+        {
+            try { FileOrDirSearch(item); }
+            catch (Exception error) { this.ErrorMessages.Add(error.Message); }
+        }
 
         foreach (String item in this.SearchList) DirSearch(item);
     }

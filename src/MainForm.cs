@@ -111,9 +111,9 @@ public sealed class MainForm : System.Windows.Forms.Form {
 		bool maximized;
 		Program.Config.SetFlagThird(maximized = (WindowState == FormWindowState.Maximized));
 		
-		if (maximized) {
-			// When maximized, Bounds is the screen size. RestoreBounds keeps the normal size so
-			// the window reopens at that size.
+		if (WindowState != FormWindowState.Normal) {
+			// When maximized or minimized, Bounds is not the normal size. RestoreBounds keeps it
+			// so the window reopens at that size.
 			Program.Config.SetDefaultSize(RestoreBounds.Size);
 		} else {
 			Program.Config.SetDefaultSize(Bounds.Size);
@@ -579,19 +579,30 @@ public sealed class MainForm : System.Windows.Forms.Form {
 	}
 	
 	private void ExtraTextBox_TextChanged(object sender, EventArgs e) {
-		MarkModified();
+		// As with the masks, only typing counts as a change, not loading a profile.
+		if (extraTextBox.Focused) {
+			MarkModified();
+		}
 	}
 	
 	private void RulesGrid_CellValueChanged(object sender, System.Windows.Forms.DataGridViewCellEventArgs e) {
 		MarkModified();
 	}
 	
+	/// <summary>
+	/// Filling the grid for a newly selected profile runs before currentIndex points at it, so
+	/// those rows are no change.
+	/// </summary>
 	private void RulesGrid_RowsAdded(object sender, DataGridViewRowsAddedEventArgs e) {
-		MarkModified();
+		if (currentIndex > -1) {
+			MarkModified();
+		}
 	}
 	
 	private void RulesGrid_RowsRemoved(object sender, DataGridViewRowsRemovedEventArgs e) {
-		MarkModified();
+		if (currentIndex > -1) {
+			MarkModified();
+		}
 	}
 	
 	protected override void Dispose(bool disposing) {

@@ -38,9 +38,10 @@ internal sealed class ProfileSaver : WorkerBase
 
                     try
                     {
-                        // ProfilesFolder ends with a separator, so the profile name must be a
-                        // valid file name.
-                        BinaryWriter writer = new BinaryWriter(new FileStream(Settings.ProfilesFolder + item.GetName() + ".syn", FileMode.Create, FileAccess.Write, FileShare.None));
+                        // The profile is built in memory and the file is written only when that
+                        // succeeds, so a failed write leaves the old file as it was.
+                        MemoryStream stream = new MemoryStream();
+                        BinaryWriter writer = new BinaryWriter(stream);
 
                         try
                         {
@@ -113,6 +114,9 @@ internal sealed class ProfileSaver : WorkerBase
                             ((IDisposable)writer).Dispose();
                         }
 
+                        // ProfilesFolder ends with a separator, so the profile name must be a
+                        // valid file name.
+                        File.WriteAllBytes(Settings.ProfilesFolder + item.GetName() + ".syn", stream.ToArray());
                         item.SetModified(false);
                     }
                     catch (Exception exception)

@@ -25,6 +25,9 @@ internal static class Program
 
     public static DialogResult ShowEditor(string Message)
     {
-        return new MessageForm(Message).ShowDialog();
+        using (MessageForm form = new MessageForm(Message))
+        {
+            return form.ShowDialog();
+        }
     }
 }

@@ -1,12 +1,13 @@
 /// <summary>
-/// Written by the worker thread and read by the UI timer with plain field access.
+/// Written by the worker thread and read by the UI timer; the Done flag is volatile, so each side
+/// sees the other's latest value.
 /// </summary>
 public sealed class ProgressState
 {
     // Fields
     private string filePath;
     private int counter;
-    private bool success;
+    private volatile bool success;
 
     // Methods
     public ProgressState()

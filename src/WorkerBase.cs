@@ -63,9 +63,11 @@ public class WorkerBase
 
     protected virtual void RaiseFinished(FinishedEventArgs e)
     {
-        if (this.FinishedEvent != null)
+        // Read once, so a handler removed on another thread cannot leave a null to call.
+        FinishedHandler handler = this.FinishedEvent;
+        if (handler != null)
         {
-            this.FinishedEvent(this, e);
+            handler(this, e);
         }
     }
 
@@ -97,9 +99,10 @@ public class WorkerBase
 
     protected virtual void RaiseStatus(StatusEventArgs e)
     {
-        if (this.StatusEvent != null)
+        StatusHandler handler = this.StatusEvent;
+        if (handler != null)
         {
-            this.StatusEvent(this, e);
+            handler(this, e);
         }
     }
 

@@ -94,7 +94,7 @@ public class FileProcessorTests : IDisposable
     }
 
     [Fact]
-    public void SizeLimitTakesFilesOf10000To500000BytesWithLinesUpTo250Characters()
+    public void SizeLimitTakesFilesUpTo500000BytesWithLinesUpTo250Characters()
     {
         Item profile = TestSupport.Profile("limit", new[] { ".txt" }, "a", "b");
         profile.SetLimitSize(true);
@@ -102,11 +102,12 @@ public class FileProcessorTests : IDisposable
         string small = this.Write("small.txt", "a");
         string fits = this.Write("fits.txt", string.Concat(System.Linq.Enumerable.Repeat(line, 50)));
         string longLine = this.Write("long.txt", string.Concat(System.Linq.Enumerable.Repeat(line, 50)) + "a" + line);
+        string big = this.Write("big.txt", string.Concat(System.Linq.Enumerable.Repeat("a\n", 250001)));
 
-        FileProcessor processor = this.Run(profile, small, fits, longLine);
+        FileProcessor processor = this.Run(profile, small, fits, longLine, big);
 
-        Assert.Equal(new[] { fits }, processor.ModifiedFiles);
-        Assert.Equal(new[] { small, longLine }, processor.OversizedFiles);
+        Assert.Equal(new[] { small, fits }, processor.ModifiedFiles);
+        Assert.Equal(new[] { longLine, big }, processor.OversizedFiles);
     }
 
     [Fact]
@@ -117,15 +118,22 @@ public class FileProcessorTests : IDisposable
         string nested = this.Write(Path.Combine("sub", "n.txt"), "old");
         string untouched = this.Write("u.txt", "nothing");
         string missing = Path.Combine(this.folder, "missing");
+        string gone = Path.Combine(this.folder, "gone.txt");
+        FileProcessor processor = new FileProcessor(new List<string> { gone }, new List<string> { this.folder, missing }, profile);
+        FinishedEventArgs finished;
 
-        FileProcessor processor = new FileProcessor(new List<string>(), new List<string> { this.folder, missing }, profile);
-        FinishedEventArgs finished = TestSupport.RunToEnd(processor);
+        // A listed file that is gone and a file that another program holds open are listed as
+        // errors, and the run goes on.
+        using (new FileStream(this.Write("locked.txt", "old"), FileMode.Open, FileAccess.Read, FileShare.None))
+        {
+            finished = TestSupport.RunToEnd(processor);
+        }
 
         Assert.False(finished.GetSucceeded());
         Assert.Equal("new", File.ReadAllText(nested));
         Assert.Equal(new[] { nested }, processor.ModifiedFiles);
         Assert.Equal(new[] { untouched }, processor.SkippedFiles);
-        Assert.Single(processor.ErrorMessages);
+        Assert.Equal(3, processor.ErrorMessages.Count);
     }
 
     [Fact]
