@@ -585,14 +585,16 @@ public sealed class MainForm : System.Windows.Forms.Form {
 		}
 	}
 	
-	private void RulesGrid_CellValueChanged(object sender, System.Windows.Forms.DataGridViewCellEventArgs e) {
-		MarkModified();
-	}
-	
 	/// <summary>
 	/// Filling the grid for a newly selected profile runs before currentIndex points at it, so
-	/// those rows are no change.
+	/// those rows and values are no change.
 	/// </summary>
+	private void RulesGrid_CellValueChanged(object sender, System.Windows.Forms.DataGridViewCellEventArgs e) {
+		if (currentIndex > -1) {
+			MarkModified();
+		}
+	}
+	
 	private void RulesGrid_RowsAdded(object sender, DataGridViewRowsAddedEventArgs e) {
 		if (currentIndex > -1) {
 			MarkModified();
