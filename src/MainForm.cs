@@ -544,8 +544,12 @@ public sealed class MainForm : System.Windows.Forms.Form {
 		rulesGrid.DefaultCellStyle.Font = (profilesListView.Font = fontDialog.Font);
 	}
 	
+	/// <summary>
+	/// Loading a newly selected profile into the controls runs before currentIndex points at it,
+	/// so the changes it raises mark nothing.
+	/// </summary>
 	private void MarkModified() {
-		if (profilesListView.SelectedIndices.Count > 0) {
+		if (currentIndex > -1 && profilesListView.SelectedIndices.Count > 0) {
 			Program.Profiles[profilesListView.SelectedIndices[0]].SetModified(true);
 		}
 	}
@@ -579,32 +583,19 @@ public sealed class MainForm : System.Windows.Forms.Form {
 	}
 	
 	private void ExtraTextBox_TextChanged(object sender, EventArgs e) {
-		// As with the masks, only typing counts as a change, not loading a profile.
-		if (extraTextBox.Focused) {
-			MarkModified();
-		}
+		MarkModified();
 	}
 	
-	/// <summary>
-	/// Filling the grid for a newly selected profile runs before currentIndex points at it, so
-	/// those rows and values are no change.
-	/// </summary>
 	private void RulesGrid_CellValueChanged(object sender, System.Windows.Forms.DataGridViewCellEventArgs e) {
-		if (currentIndex > -1) {
-			MarkModified();
-		}
+		MarkModified();
 	}
 	
 	private void RulesGrid_RowsAdded(object sender, DataGridViewRowsAddedEventArgs e) {
-		if (currentIndex > -1) {
-			MarkModified();
-		}
+		MarkModified();
 	}
 	
 	private void RulesGrid_RowsRemoved(object sender, DataGridViewRowsRemovedEventArgs e) {
-		if (currentIndex > -1) {
-			MarkModified();
-		}
+		MarkModified();
 	}
 	
 	protected override void Dispose(bool disposing) {
