@@ -431,7 +431,7 @@ public sealed class MainForm : System.Windows.Forms.Form {
 			Item profile = Program.Profiles[profilesListView.SelectedIndices[0]];
 			if ((System.Windows.Forms.MessageBox.Show(StringLoader.GetString(-1458912382) + profile.Rules.Count + StringLoader.GetString(-1458912355) + System.Environment.NewLine + StringLoader.GetString(-1458912403) + profile.GetName() + StringLoader.GetString(-1458912385), (StringLoader.GetString(-1458912435)), System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question)) == System.Windows.Forms.DialogResult.Yes) {
 				if (System.IO.File.Exists((Settings.ProfilesFolder + profile.GetName()) + (StringLoader.GetString(-1458912298)))) {
-					EmptyTypeThree.DeleteFile((Settings.ProfilesFolder + profile.GetName()) + (StringLoader.GetString(-1458912298)));
+					FileHelper.DeleteFile((Settings.ProfilesFolder + profile.GetName()) + (StringLoader.GetString(-1458912298)));
 				}
 				// The list item is removed before the profile, while SelectedIndices[0] still
 				// points at it.

@@ -58,24 +58,24 @@ public sealed class MainForm3 : Form
 
     // Attivata quando si fa clic sul link del forum nel modulo informazioni.
     // Vado sul forum.
-    private void OnForumLinkClicked(object sender, LinkLabelLinkClickedEventArgs e) => EmptyTypeOne.OpenLink(true);
+    private void OnForumLinkClicked(object sender, LinkLabelLinkClickedEventArgs e) => WebLinks.OpenForum(true);
 
     // Attivata quando si fa clic sul link del sito web nel modulo informazioni.
     // Vado sul sito.
-    private void OnWebsiteLinkClicked(object sender, LinkLabelLinkClickedEventArgs e) => EmptyTypeOne.OpenWebsite(true);
+    private void OnWebsiteLinkClicked(object sender, LinkLabelLinkClickedEventArgs e) => WebLinks.OpenWebsite(true);
 
     // Attivata quando ci si sposta usando un link negli altri moduli
-    private void OnInfoTextLinkClicked(object sender, LinkClickedEventArgs e) => EmptyTypeOne.OpenLink(e.LinkText, true);
+    private void OnInfoTextLinkClicked(object sender, LinkClickedEventArgs e) => WebLinks.OpenLink(e.LinkText, true);
 
     // Attivata quando ci si sposta usando un link negli altri moduli
-    private void OnDetailsTextLinkClicked(object sender, LinkClickedEventArgs e) => EmptyTypeOne.OpenLink(e.LinkText, true);
+    private void OnDetailsTextLinkClicked(object sender, LinkClickedEventArgs e) => WebLinks.OpenLink(e.LinkText, true);
 
     // Attivata quando ci si sposta usando un link negli altri moduli
-    private void OnNotesTextLinkClicked(object sender, LinkClickedEventArgs e) => EmptyTypeOne.OpenLink(e.LinkText, true);
+    private void OnNotesTextLinkClicked(object sender, LinkClickedEventArgs e) => WebLinks.OpenLink(e.LinkText, true);
 
     // Evento Click del pulsante di aggiornamento del modulo versioni.
     // Visualizza la schermata di aggiornamento.
-    private void OnUpdateButtonClick(object sender, EventArgs e) => EmptyTypeOne.ShowUpdate(true);
+    private void OnUpdateButtonClick(object sender, EventArgs e) => WebLinks.ShowUpdate(true);
     protected override void Dispose(bool disposing)
     {
       if (disposing && this.components != null)
@@ -297,7 +297,7 @@ public sealed class MessageForm : Form
 
     // Attivata quando la GUI viene ripaintata.
     // Applica le colore al panel di base del modulo visualizzazione messaggio
-    private void OnBasePanelPaint(object sender, PaintEventArgs e) => EmptyTypeTwo.PaintGradient(this.basePanel, Color.AliceBlue, Color.LightBlue, 90f, e);
+    private void OnBasePanelPaint(object sender, PaintEventArgs e) => GradientPainter.PaintGradient(this.basePanel, Color.AliceBlue, Color.LightBlue, 90f, e);
     protected override void Dispose(bool disposing)
     {
             if (disposing && components != null)

@@ -192,7 +192,7 @@ public class MainForm2Tests : IDisposable
         Assert.All(errors, error =>
         {
             Assert.IsType<System.ComponentModel.Win32Exception>(error);
-            Assert.Contains("EmptyTypeOne.OpenLink", error.StackTrace);
+            Assert.Contains("WebLinks.OpenLink", error.StackTrace);
         });
     }
 

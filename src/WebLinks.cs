@@ -3,14 +3,14 @@ using System.Diagnostics;
 /// <summary>
 /// Opens the program's web pages and clicked links in the browser.
 /// </summary>
-public sealed class EmptyTypeOne
+public sealed class WebLinks
 {
     // Fields
     // The real addresses are not in the code; these are placeholders.
     private const string SiteAddress = "https://example.org/";
 
     // Methods
-    public EmptyTypeOne()
+    public WebLinks()
     {
     }
 
@@ -24,7 +24,7 @@ public sealed class EmptyTypeOne
     /// <summary>
     /// Opens the forum.
     /// </summary>
-    public static void OpenLink(bool UseShellExecute)
+    public static void OpenForum(bool UseShellExecute)
     {
         OpenLink(SiteAddress + "forum", UseShellExecute);
     }

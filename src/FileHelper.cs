@@ -3,10 +3,10 @@ using System.IO;
 /// <summary>
 /// File operations for the profile editor.
 /// </summary>
-public sealed class EmptyTypeThree
+public sealed class FileHelper
 {
     // Methods
-    public EmptyTypeThree()
+    public FileHelper()
     {
     }
 

@@ -5,10 +5,10 @@ using System.Windows.Forms;
 /// <summary>
 /// Paints controls with a gradient background.
 /// </summary>
-public sealed class EmptyTypeTwo
+public sealed class GradientPainter
 {
     // Methods
-    public EmptyTypeTwo()
+    public GradientPainter()
     {
     }
 
