@@ -162,7 +162,7 @@ public sealed class MainForm2 : System.Windows.Forms.Form {
 	}
 	
 	private void ProfilesButton_Click(object sender, EventArgs e) {
-		using (MainForm editor = new MainForm()) {
+		using (ProfileEditorForm editor = new ProfileEditorForm()) {
 			editor.ShowDialog(this);
 		}
 		
@@ -172,7 +172,7 @@ public sealed class MainForm2 : System.Windows.Forms.Form {
 	}
 	
 	private void AboutButton_Click(object sender, EventArgs e) {
-		using (MainForm3 about = new MainForm3()) {
+		using (AboutForm about = new AboutForm()) {
 			about.ShowDialog(this);
 		}
 	}

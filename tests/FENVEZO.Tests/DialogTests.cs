@@ -50,9 +50,9 @@ public class DialogTests
     public void FormsOpenWithoutTheStringTableAndShowIds()
     {
         Assert.Equal("12345", StringLoader.GetString(12345));
-        using (MainForm3 about = new MainForm3())
+        using (AboutForm about = new AboutForm())
         using (MessageForm message = new MessageForm("m"))
-        using (MainForm editor = new MainForm())
+        using (ProfileEditorForm editor = new ProfileEditorForm())
         {
             about.Show();
             message.Show();

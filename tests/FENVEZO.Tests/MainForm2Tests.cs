@@ -173,7 +173,7 @@ public class MainForm2Tests : IDisposable
     {
         MainForm2 window = TestSupport.OpenMainWindow();
         List<Exception> errors = new List<Exception>();
-        TestSupport.ModalAction about = TestSupport.OnDialog<MainForm3>(form =>
+        TestSupport.ModalAction about = TestSupport.OnDialog<AboutForm>(form =>
         {
             Assert.NotNull(form.Icon);
             foreach (string handler in new[] { "OnForumLinkClicked", "OnWebsiteLinkClicked", "OnUpdateButtonClick" })

@@ -6,9 +6,9 @@ using System.Windows.Forms;
 using Xunit;
 
 /// <summary>
-/// The profile editor (MainForm) and its search (SearchForm).
+/// The profile editor (ProfileEditorForm) and its search (SearchForm).
 /// </summary>
-public class MainFormTests : IDisposable
+public class ProfileEditorFormTests : IDisposable
 {
     private readonly string data = TestSupport.NewData();
 
@@ -23,7 +23,7 @@ public class MainFormTests : IDisposable
         return TestSupport.Field<T>(form, name);
     }
 
-    private static void Select(MainForm editor, string name)
+    private static void Select(ProfileEditorForm editor, string name)
     {
         ListView list = Control<ListView>(editor, "profilesListView");
         list.SelectedItems.Cast<ListViewItem>().ToList().ForEach(item => item.Selected = false);
@@ -35,10 +35,10 @@ public class MainFormTests : IDisposable
         return profile.Rules.SelectMany(rule => new[] { rule.GetFind(), rule.GetReplacement() }).ToArray();
     }
 
-    private static MainForm OpenEditor(params Item[] profiles)
+    private static ProfileEditorForm OpenEditor(params Item[] profiles)
     {
         Program.Profiles.AddRange(profiles);
-        MainForm editor = new MainForm();
+        ProfileEditorForm editor = new ProfileEditorForm();
         editor.Show();
         return editor;
     }
@@ -49,7 +49,7 @@ public class MainFormTests : IDisposable
         TestSupport.SaveProfiles(TestSupport.Profile("alpha", new[] { ".txt" }, "kept", "rule"), TestSupport.Profile("beta", new[] { ".md" }));
         MainForm2 window = TestSupport.OpenMainWindow();
         string longFind = new string('x', 300);
-        TestSupport.ModalAction edit = TestSupport.OnDialog<MainForm>(editor =>
+        TestSupport.ModalAction edit = TestSupport.OnDialog<ProfileEditorForm>(editor =>
         {
             // As a click on the list would, this takes the focus off a grid cell in edit mode.
             Control<ListView>(editor, "profilesListView").Focus();
@@ -83,7 +83,7 @@ public class MainFormTests : IDisposable
     [Fact]
     public void NewProfileIsAddedAndMarkedModified()
     {
-        MainForm editor = OpenEditor(new Item("alpha"));
+        ProfileEditorForm editor = OpenEditor(new Item("alpha"));
 
         TestSupport.Call(editor, "NewProfileMenuItem_Click", null, EventArgs.Empty);
 
@@ -106,7 +106,7 @@ public class MainFormTests : IDisposable
     [Fact]
     public void RowsAreMovedInsertedAndDeletedAndWrittenBackOnSelectionChange()
     {
-        MainForm editor = OpenEditor(TestSupport.Profile("alpha", new[] { ".txt" }, "0", "r0", "1", "r1", "2", "r2", "3", "r3"));
+        ProfileEditorForm editor = OpenEditor(TestSupport.Profile("alpha", new[] { ".txt" }, "0", "r0", "1", "r1", "2", "r2", "3", "r3"));
         Select(editor, "alpha");
         DataGridView grid = Control<DataGridView>(editor, "rulesGrid");
 
@@ -131,7 +131,7 @@ public class MainFormTests : IDisposable
     public void SelectedRulesMoveToAnotherProfileAndBothAreMarkedModified()
     {
         Item beta = new Item("beta");
-        MainForm editor = OpenEditor(TestSupport.Profile("alpha", new[] { ".txt" }, "0", "r0", "1", "r1"), beta, new Item("gamma"));
+        ProfileEditorForm editor = OpenEditor(TestSupport.Profile("alpha", new[] { ".txt" }, "0", "r0", "1", "r1"), beta, new Item("gamma"));
         Select(editor, "alpha");
         DataGridView grid = Control<DataGridView>(editor, "rulesGrid");
         Click(grid, 0, 0);
@@ -153,7 +153,7 @@ public class MainFormTests : IDisposable
     [Fact]
     public void SortableToggleSwitchesColumnSortingAndTheSetting()
     {
-        MainForm editor = OpenEditor();
+        ProfileEditorForm editor = OpenEditor();
         DataGridView grid = Control<DataGridView>(editor, "rulesGrid");
 
         TestSupport.Call(editor, "SortableMenuItem_Click", null, EventArgs.Empty);
@@ -168,7 +168,7 @@ public class MainFormTests : IDisposable
     [Fact]
     public void SearchFindsRulesIgnoringCaseSelectsTheRowAndCapsItsHeight()
     {
-        MainForm editor = OpenEditor(TestSupport.Profile("alpha", new[] { ".txt" }, "Alpha", "x", "gamma", "z", "beta", "ALPHABET"));
+        ProfileEditorForm editor = OpenEditor(TestSupport.Profile("alpha", new[] { ".txt" }, "Alpha", "x", "gamma", "z", "beta", "ALPHABET"));
         Select(editor, "alpha");
         DataGridView grid = Control<DataGridView>(editor, "rulesGrid");
         Program.Config.SetThirdColumnWidth(5000);

@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-public sealed class MainForm : System.Windows.Forms.Form {
+public sealed class ProfileEditorForm : System.Windows.Forms.Form {
 	private string oldProfileName = null;
 	private System.ComponentModel.IContainer components = null;
 	private FlowLayoutPanel optionsPanel = null;
@@ -48,7 +48,7 @@ public sealed class MainForm : System.Windows.Forms.Form {
 	private System.Windows.Forms.DataGridViewTextBoxColumn replaceColumn;
 	private int currentIndex = -1;
 	
-	public MainForm() {
+	public ProfileEditorForm() {
 		InitializeComponent();
 		Icon = Resources2.GetIcon();
 		Size = Program.Config.GetDefaultSize();
@@ -79,7 +79,7 @@ public sealed class MainForm : System.Windows.Forms.Form {
 		profilesDropDown.Renderer = new ToolStripProfessionalRenderer(colorTable);
 	}
 	
-	private void MainForm_KeyDown(object sender, KeyEventArgs e) {
+	private void ProfileEditorForm_KeyDown(object sender, KeyEventArgs e) {
 		if (e.Control) {
 			switch (e.KeyCode) {
 				case Keys.I:
@@ -102,7 +102,7 @@ public sealed class MainForm : System.Windows.Forms.Form {
 		}
 	}
 	
-	private void MainForm_FormClosing(object sender, FormClosingEventArgs e) {
+	private void ProfileEditorForm_FormClosing(object sender, FormClosingEventArgs e) {
 		// The close stays cancelled while settings are stored and edits are flushed, and is only
 		// released at the end.
 		e.Cancel = true;
@@ -608,7 +608,7 @@ public sealed class MainForm : System.Windows.Forms.Form {
 	
 	private void InitializeComponent() {
 		components = new System.ComponentModel.Container();
-		System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MainForm));
+		System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ProfileEditorForm));
 		optionsPanel = new FlowLayoutPanel();
 		encodingLabel = new Label();
 		encodingComboBox = new EncodingComboBox();
@@ -961,8 +961,8 @@ public sealed class MainForm : System.Windows.Forms.Form {
 		this.Padding = new Padding(0, 1, 0, 0);
 		StartPosition = FormStartPosition.CenterParent;
 		this.Text = StringLoader.GetString(-1458909785);
-		FormClosing += new System.Windows.Forms.FormClosingEventHandler(MainForm_FormClosing);
-		this.KeyDown += new System.Windows.Forms.KeyEventHandler(MainForm_KeyDown);
+		FormClosing += new System.Windows.Forms.FormClosingEventHandler(ProfileEditorForm_FormClosing);
+		this.KeyDown += new System.Windows.Forms.KeyEventHandler(ProfileEditorForm_KeyDown);
 		optionsPanel.ResumeLayout(false);
 		optionsPanel.PerformLayout();
 		listSplitContainer.Panel1.ResumeLayout(false);

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 
 // Form che visualizza il modulo versioni, info e aggiorn.
-public sealed class MainForm3 : Form
+public sealed class AboutForm : Form
 {
 
     private IContainer components;
@@ -46,7 +46,7 @@ public sealed class MainForm3 : Form
     /// <summary>
     /// The icon is set after InitializeComponent so it replaces any icon set there.
     /// </summary>
-    public MainForm3()
+    public AboutForm()
     {
       this.InitializeComponent();
       this.Icon = Resources2.GetIcon();
@@ -88,7 +88,7 @@ public sealed class MainForm3 : Form
       // Creo tutti i controlli del modulo
 
       this.components = new Container();
-      ComponentResourceManager resources = new ComponentResourceManager(typeof(MainForm3));
+      ComponentResourceManager resources = new ComponentResourceManager(typeof(AboutForm));
       this.okButton = new Button();
       this.basePanel = new Panel();
       this.updateButton = new Button();
