@@ -20,7 +20,7 @@ internal static class Program
 
         Application.EnableVisualStyles();
         Application.SetCompatibleTextRenderingDefault(false);
-        Application.Run(new MainForm2());
+        Application.Run(new MainForm());
     }
 
     public static DialogResult ShowEditor(string Message)

@@ -5,7 +5,7 @@ using System.Text;
 using Xunit;
 
 /// <summary>
-/// The rules a run rests on, through FileProcessor as MainForm2 starts it.
+/// The rules a run rests on, through FileProcessor as MainForm starts it.
 /// </summary>
 public class FileProcessorTests : IDisposable
 {

@@ -47,7 +47,7 @@ public class ProfileEditorFormTests : IDisposable
     public void ProfileEditedInTheEditorIsSavedAndComesBackAfterRestart()
     {
         TestSupport.SaveProfiles(TestSupport.Profile("alpha", new[] { ".txt" }, "kept", "rule"), TestSupport.Profile("beta", new[] { ".md" }));
-        MainForm2 window = TestSupport.OpenMainWindow();
+        MainForm window = TestSupport.OpenMainWindow();
         string longFind = new string('x', 300);
         TestSupport.ModalAction edit = TestSupport.OnDialog<ProfileEditorForm>(editor =>
         {

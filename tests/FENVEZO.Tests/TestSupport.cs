@@ -79,9 +79,9 @@ internal static class TestSupport
     /// <summary>
     /// Opens the main window as the program starts it, and waits until its profiles are loaded.
     /// </summary>
-    public static MainForm2 OpenMainWindow()
+    public static MainForm OpenMainWindow()
     {
-        MainForm2 window = new MainForm2();
+        MainForm window = new MainForm();
         window.Show();
         ProfileLoader loader = Field<ProfileLoader>(window, "loader");
         PumpUntil(() => !loader.IsRunning());

@@ -8,9 +8,9 @@ using System.Windows.Forms;
 using Xunit;
 
 /// <summary>
-/// The main window as the program starts it, and the jobs it joins.
+/// The main window as the program starts it, and the parts it starts.
 /// </summary>
-public class MainForm2Tests : IDisposable
+public class MainFormTests : IDisposable
 {
     private readonly string data = TestSupport.NewData();
     private readonly string folder = TestSupport.NewFolder();
@@ -22,7 +22,7 @@ public class MainForm2Tests : IDisposable
         TestSupport.DeleteFolder(this.folder);
     }
 
-    private static string Status(MainForm2 window)
+    private static string Status(MainForm window)
     {
         return TestSupport.Field<Label>(window, "statusLabel").Text;
     }
@@ -41,7 +41,7 @@ public class MainForm2Tests : IDisposable
         TestSupport.SaveProfiles(new Item("alpha"), new Item("beta"));
         Program.Config.SetSelectedProfile("beta");
 
-        MainForm2 window = TestSupport.OpenMainWindow();
+        MainForm window = TestSupport.OpenMainWindow();
         ComboBox profiles = TestSupport.Field<ComboBox>(window, "profileComboBox");
 
         Assert.Equal(new[] { "alpha", "beta" }, profiles.Items.Cast<string>().OrderBy(name => name));
@@ -73,7 +73,7 @@ public class MainForm2Tests : IDisposable
         string other = this.Write(Path.Combine("dir", "c.md"), "old");
         string listed = this.Write("listed.txt", "old\nold");
 
-        MainForm2 window = TestSupport.OpenMainWindow();
+        MainForm window = TestSupport.OpenMainWindow();
         ListBox targets = TestSupport.Field<ListBox>(window, "targetsListBox");
         targets.Items.Add(Path.Combine(this.folder, "dir"));
         targets.Items.Add(listed);
@@ -96,7 +96,7 @@ public class MainForm2Tests : IDisposable
     public void RunWithoutProfileOrTargetOnlyShowsTheMessage()
     {
         string listed = this.Write("listed.txt", "old");
-        MainForm2 window = TestSupport.OpenMainWindow();
+        MainForm window = TestSupport.OpenMainWindow();
         TestSupport.Field<ListBox>(window, "targetsListBox").Items.Add(listed);
 
         TestSupport.Call(window, "RunButton_Click", null, EventArgs.Empty);
@@ -110,7 +110,7 @@ public class MainForm2Tests : IDisposable
     /// <summary>
     /// Starts a run over a folder of many files, long enough to be stopped midway.
     /// </summary>
-    private MainForm2 StartLongRun()
+    private MainForm StartLongRun()
     {
         TestSupport.SaveProfiles(TestSupport.Profile("many", new[] { ".txt" }, "old", "new"));
         Program.Config.SetSelectedProfile("many");
@@ -118,7 +118,7 @@ public class MainForm2Tests : IDisposable
         {
             this.Write(Path.Combine("many", index + ".txt"), "old");
         }
-        MainForm2 window = TestSupport.OpenMainWindow();
+        MainForm window = TestSupport.OpenMainWindow();
         TestSupport.Field<ListBox>(window, "targetsListBox").Items.Add(Path.Combine(this.folder, "many"));
         TestSupport.Call(window, "RunButton_Click", null, EventArgs.Empty);
         return window;
@@ -127,7 +127,7 @@ public class MainForm2Tests : IDisposable
     [Fact]
     public void StopEndsALongRunEarly()
     {
-        MainForm2 window = this.StartLongRun();
+        MainForm window = this.StartLongRun();
         TestSupport.Call(window, "StopButton_Click", null, EventArgs.Empty);
         FileProcessor processor = TestSupport.Field<FileProcessor>(window, "processor");
         TestSupport.PumpUntil(() => !processor.IsRunning());
@@ -146,7 +146,7 @@ public class MainForm2Tests : IDisposable
     public void DoubleClickOnAResultOpensItsFolderWithItSelected()
     {
         string path = this.Write("found.txt", "x");
-        MainForm2 window = TestSupport.OpenMainWindow();
+        MainForm window = TestSupport.OpenMainWindow();
         TreeNode node = TestSupport.Field<SafeTreeView>(window, "resultsTreeView").Nodes.Add("Modified (1)").Nodes.Add(path);
         string output = Path.Combine(this.folder, "stdout.txt");
 
@@ -171,7 +171,7 @@ public class MainForm2Tests : IDisposable
     [Fact]
     public void AboutBoxLinksReachTheBrowserCall()
     {
-        MainForm2 window = TestSupport.OpenMainWindow();
+        MainForm window = TestSupport.OpenMainWindow();
         List<Exception> errors = new List<Exception>();
         TestSupport.ModalAction about = TestSupport.OnDialog<AboutForm>(form =>
         {
@@ -199,7 +199,7 @@ public class MainForm2Tests : IDisposable
     [Fact]
     public void ClosingDuringARunAsksCancelKeepsTheWindowAndOkStopsAndCloses()
     {
-        MainForm2 window = this.StartLongRun();
+        MainForm window = this.StartLongRun();
         TestSupport.ModalAction cancel = TestSupport.OnDialog<MessageForm>(form => TestSupport.Field<Button>(form, "cancelButton").PerformClick());
 
         window.Close();

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 /// The main window: picks a profile and the files and folders to run it on, runs FileProcessor
 /// and lists what it did.
 /// </summary>
-public sealed class MainForm2 : System.Windows.Forms.Form {
+public sealed class MainForm : System.Windows.Forms.Form {
 	private System.ComponentModel.IContainer components = null;
 	private FlowLayoutPanel toolPanel;
 	private Label profileLabel;
@@ -29,7 +29,7 @@ public sealed class MainForm2 : System.Windows.Forms.Form {
 	private ProfileSaver saver;
 	private FileProcessor processor;
 	
-	public MainForm2() {
+	public MainForm() {
 		InitializeComponent();
 		Icon = Resources2.GetIcon();
 		Bounds = Program.Config.GetWindowBounds();
@@ -177,7 +177,7 @@ public sealed class MainForm2 : System.Windows.Forms.Form {
 		}
 	}
 	
-	private void MainForm2_FormClosing(object sender, FormClosingEventArgs e) {
+	private void MainForm_FormClosing(object sender, FormClosingEventArgs e) {
 		if (processor != null && processor.IsRunning()) {
 			if (Program.ShowEditor("A run is still going. Stop it and quit?") != DialogResult.OK) {
 				e.Cancel = true;
@@ -283,7 +283,7 @@ public sealed class MainForm2 : System.Windows.Forms.Form {
 		MinimumSize = new System.Drawing.Size(500, 300);
 		StartPosition = FormStartPosition.Manual;
 		this.Text = "Find and Replace";
-		FormClosing += new System.Windows.Forms.FormClosingEventHandler(MainForm2_FormClosing);
+		FormClosing += new System.Windows.Forms.FormClosingEventHandler(MainForm_FormClosing);
 		toolPanel.ResumeLayout(false);
 		toolPanel.PerformLayout();
 		splitContainer.Panel1.ResumeLayout(false);
