@@ -2,19 +2,19 @@ using System;
 
 public sealed class FinishedEventArgs : EventArgs
 {
-    private bool IsCanceled;
+    private bool canceled;
 
     public FinishedEventArgs(bool IsCanceled)
     {
-        this.IsCanceled = IsCanceled;
+        this.canceled = IsCanceled;
     }
 
     /// <summary>
-    /// Returns the constructor flag; WorkerBase passes the progress Done state.
+    /// Returns the constructor flag; WorkerBase passes the progress Done state, which a stop sets.
     /// </summary>
-    public bool GetSucceeded()
+    public bool IsCanceled()
     {
-        return this.IsCanceled;
+        return this.canceled;
     }
 }
 

@@ -138,7 +138,7 @@ public sealed class MainForm : System.Windows.Forms.Form {
 		AddResults("Errors", processor.ErrorMessages);
 		resultsTreeView.EndUpdate();
 		// The Finished flag is the Done state, which Stop sets.
-		statusLabel.Text = e.GetSucceeded() ? "Stopped." : "Finished.";
+		statusLabel.Text = e.IsCanceled() ? "Stopped." : "Finished.";
 		runButton.Enabled = profilesButton.Enabled = true;
 		stopButton.Enabled = false;
 	}
@@ -179,7 +179,7 @@ public sealed class MainForm : System.Windows.Forms.Form {
 	
 	private void MainForm_FormClosing(object sender, FormClosingEventArgs e) {
 		if (processor != null && processor.IsRunning()) {
-			if (Program.ShowEditor("A run is still going. Stop it and quit?") != DialogResult.OK) {
+			if (Program.ShowMessage("A run is still going. Stop it and quit?") != DialogResult.OK) {
 				e.Cancel = true;
 				return;
 			}

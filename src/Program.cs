@@ -23,7 +23,7 @@ internal static class Program
         Application.Run(new MainForm());
     }
 
-    public static DialogResult ShowEditor(string Message)
+    public static DialogResult ShowMessage(string Message)
     {
         using (MessageForm form = new MessageForm(Message))
         {

@@ -5,9 +5,9 @@
 public sealed class ProgressState
 {
     // Fields
-    private string filePath;
-    private int counter;
-    private volatile bool success;
+    private string message;
+    private int percent;
+    private volatile bool done;
 
     // Methods
     public ProgressState()
@@ -17,36 +17,36 @@ public sealed class ProgressState
 
     public ProgressState(string PathInProgress, int Percentage)
     {
-        this.filePath = PathInProgress;
-        this.counter = Percentage;
-        this.success = false;
+        this.message = PathInProgress;
+        this.percent = Percentage;
+        this.done = false;
     }
 
     public void Reset()
     {
-        this.filePath = string.Empty;
-        this.counter = 0;
-        this.success = false;
+        this.message = string.Empty;
+        this.percent = 0;
+        this.done = false;
     }
 
     public string GetMessage()
     {
-        return filePath;
+        return message;
     }
 
     public void SetMessage(string value)
     {
-        filePath = value;
+        message = value;
     }
 
     public int GetPercent()
     {
-        return counter;
+        return percent;
     }
 
     public void SetPercent(int value)
     {
-        counter = value;
+        percent = value;
     }
 
     /// <summary>
@@ -54,11 +54,11 @@ public sealed class ProgressState
     /// </summary>
     public bool GetDone()
     {
-        return success;
+        return done;
     }
 
     public void SetDone(bool value)
     {
-        success = value;
+        done = value;
     }
 }

@@ -5,27 +5,27 @@
 internal sealed class ReplacementRule
 {
     // Fields
-    private string SearchSyntax = string.Empty;
-    private string ColorSyntax = string.Empty;
+    private string find = string.Empty;
+    private string replacement = string.Empty;
 
     // Methods
     public string GetFind()
     {
-        return this.SearchSyntax;
+        return this.find;
     }
 
     public void SetFind(string value)
     {
-        this.SearchSyntax = value;
+        this.find = value;
     }
 
     public string GetReplacement()
     {
-        return this.ColorSyntax;
+        return this.replacement;
     }
 
     public void SetReplacement(string value)
     {
-        this.ColorSyntax = value;
+        this.replacement = value;
     }
 }

@@ -13,7 +13,7 @@ public class WorkerBase
     private StatusHandler StatusEvent;
     private Thread ProcessingThread;
     private bool running;
-    private bool IsProgressive;
+    private bool scanEnabled;
     private ProgressState ProgressObject;
     private System.Windows.Forms.Timer AliveTimer;
 
@@ -24,7 +24,7 @@ public class WorkerBase
         this.AliveTimer.Interval = 600;
         this.AliveTimer.Tick += new EventHandler(OnTimerTick);
         this.AliveTimer.Enabled = false;
-        this.IsProgressive = false;
+        this.scanEnabled = false;
         this.running = false;
     }
 
@@ -39,8 +39,8 @@ public class WorkerBase
         do
         {
             oldHandler = FinishedEvent;
-            FinishedHandler handler3 = (FinishedHandler)Delegate.Combine((Delegate)oldHandler, Event);
-            comparand = Interlocked.CompareExchange(ref FinishedEvent, handler3, oldHandler);
+            FinishedHandler newHandler = (FinishedHandler)Delegate.Combine(oldHandler, Event);
+            comparand = Interlocked.CompareExchange(ref FinishedEvent, newHandler, oldHandler);
         }
         while (comparand != oldHandler);
     }
@@ -55,8 +55,8 @@ public class WorkerBase
         do
         {
             oldHandler = FinishedEvent;
-            FinishedHandler handler3 = (FinishedHandler)Delegate.Remove((Delegate)oldHandler, Event);
-            comparand = Interlocked.CompareExchange(ref FinishedEvent, handler3, oldHandler);
+            FinishedHandler newHandler = (FinishedHandler)Delegate.Remove(oldHandler, Event);
+            comparand = Interlocked.CompareExchange(ref FinishedEvent, newHandler, oldHandler);
         }
         while (comparand != oldHandler);
     }
@@ -78,8 +78,8 @@ public class WorkerBase
         do
         {
             oldHandler = StatusEvent;
-            StatusHandler handler3 = (StatusHandler)Delegate.Combine((Delegate)oldHandler, Event);
-            comparand = Interlocked.CompareExchange(ref StatusEvent, handler3, oldHandler);
+            StatusHandler newHandler = (StatusHandler)Delegate.Combine(oldHandler, Event);
+            comparand = Interlocked.CompareExchange(ref StatusEvent, newHandler, oldHandler);
         }
         while (comparand != oldHandler);
     }
@@ -91,8 +91,8 @@ public class WorkerBase
         do
         {
             oldHandler = StatusEvent;
-            StatusHandler handler3 = (StatusHandler)Delegate.Remove((Delegate)oldHandler, Event);
-            comparand = Interlocked.CompareExchange(ref StatusEvent, handler3, oldHandler);
+            StatusHandler newHandler = (StatusHandler)Delegate.Remove(oldHandler, Event);
+            comparand = Interlocked.CompareExchange(ref StatusEvent, newHandler, oldHandler);
         }
         while (comparand != oldHandler);
     }
@@ -133,7 +133,7 @@ public class WorkerBase
 
     public bool IsScanEnabled()
     {
-        return this.IsProgressive;
+        return this.scanEnabled;
     }
 
     /// <summary>
@@ -141,7 +141,7 @@ public class WorkerBase
     /// </summary>
     public void SetScanEnabled(bool value)
     {
-        this.IsProgressive = value;
+        this.scanEnabled = value;
         if (value) ProgressObject.Reset();
     }
 
@@ -159,7 +159,7 @@ public class WorkerBase
             running = false;
             this.RaiseFinished(new FinishedEventArgs(ProgressObject.GetDone()));
         }
-        else if (this.IsProgressive) this.RaiseStatus(new StatusEventArgs(ProgressObject));
+        else if (this.scanEnabled) this.RaiseStatus(new StatusEventArgs(ProgressObject));
     }
 
     public void Start()
@@ -172,7 +172,6 @@ public class WorkerBase
             // before.
             ProgressObject = new ProgressState();
 
-            ProcessingThread = null;
             ProcessingThread = new Thread(new ParameterizedThreadStart(this.Run));
             // The worker itself is passed as Run's Sender argument.
             ProcessingThread.Start(this);

@@ -17,12 +17,12 @@ public class DialogTests
             shown = TestSupport.Field<Label>(form, "messageLabel").Text;
             TestSupport.Field<Button>(form, "okButton").PerformClick();
         });
-        Assert.Equal(DialogResult.OK, Program.ShowEditor("Quit now?"));
+        Assert.Equal(DialogResult.OK, Program.ShowMessage("Quit now?"));
         ok.Rethrow();
         Assert.Equal("Quit now?", shown);
 
         TestSupport.ModalAction cancel = TestSupport.OnDialog<MessageForm>(form => TestSupport.Field<Button>(form, "cancelButton").PerformClick());
-        Assert.Equal(DialogResult.Cancel, Program.ShowEditor("Quit now?"));
+        Assert.Equal(DialogResult.Cancel, Program.ShowMessage("Quit now?"));
         cancel.Rethrow();
     }
 

@@ -129,7 +129,7 @@ public class FileProcessorTests : IDisposable
             finished = TestSupport.RunToEnd(processor);
         }
 
-        Assert.False(finished.GetSucceeded());
+        Assert.False(finished.IsCanceled());
         Assert.Equal("new", File.ReadAllText(nested));
         Assert.Equal(new[] { nested }, processor.ModifiedFiles);
         Assert.Equal(new[] { untouched }, processor.SkippedFiles);
