@@ -51,14 +51,14 @@ public sealed class ProfileEditorForm : System.Windows.Forms.Form {
 	public ProfileEditorForm() {
 		InitializeComponent();
 		Icon = Resources2.GetIcon();
-		Size = Program.Config.GetDefaultSize();
+		Size = Program.Config.GetEditorSize();
 		
-		if (Program.Config.GetFlagThird()) {
+		if (Program.Config.GetEditorMaximized()) {
 			WindowState = FormWindowState.Maximized;
 		}
 		
-		listSplitContainer.SplitterDistance = Program.Config.GetFirstColumnWidth();
-		mainSplitContainer.SplitterDistance = Program.Config.GetSecondColumnWidth();
+		listSplitContainer.SplitterDistance = Program.Config.GetProfileListWidth();
+		mainSplitContainer.SplitterDistance = Program.Config.GetTopPanelHeight();
 		profilesListView.BeginUpdate();
 		
 		foreach (Item dataItem in Program.Profiles) {
@@ -66,7 +66,7 @@ public sealed class ProfileEditorForm : System.Windows.Forms.Form {
 		}
 		
 		profilesListView.EndUpdate();
-		sortableMenuItem.Checked = Program.Config.GetFlagFirst();
+		sortableMenuItem.Checked = Program.Config.GetSortable();
 		UpdateSortMode();
 		// The editor font is shared by the grid cells and the profile list. The font menu and
 		// Apply keep them in step.
@@ -106,17 +106,16 @@ public sealed class ProfileEditorForm : System.Windows.Forms.Form {
 		// The close stays cancelled while settings are stored and edits are flushed, and is only
 		// released at the end.
 		e.Cancel = true;
-		Program.Config.SetFirstColumnWidth(listSplitContainer.SplitterDistance);
-		Program.Config.SetSecondColumnWidth(mainSplitContainer.SplitterDistance);
-		bool maximized;
-		Program.Config.SetFlagThird(maximized = (WindowState == FormWindowState.Maximized));
+		Program.Config.SetProfileListWidth(listSplitContainer.SplitterDistance);
+		Program.Config.SetTopPanelHeight(mainSplitContainer.SplitterDistance);
+		Program.Config.SetEditorMaximized(WindowState == FormWindowState.Maximized);
 		
 		if (WindowState != FormWindowState.Normal) {
 			// When maximized or minimized, Bounds is not the normal size. RestoreBounds keeps it
 			// so the window reopens at that size.
-			Program.Config.SetDefaultSize(RestoreBounds.Size);
+			Program.Config.SetEditorSize(RestoreBounds.Size);
 		} else {
-			Program.Config.SetDefaultSize(Bounds.Size);
+			Program.Config.SetEditorSize(Bounds.Size);
 		}
 		
 		// Moving focus off the grid commits a cell that is still being edited before the rules are
@@ -142,20 +141,19 @@ public sealed class ProfileEditorForm : System.Windows.Forms.Form {
 			
 			using (searchForm = new SearchForm(this, rulesGrid, profilesListView.SelectedIndices[0])) {
 				searchForm.ShowDialog();
-				// The dialog height is stored through SetThirdColumnWidth.
-				Program.Config.SetThirdColumnWidth(searchForm.Height);
+				Program.Config.SetSearchFormHeight(searchForm.Height);
 			}
 		}
 	}
 	
 	/// <summary>
-	/// Column sorting is on only when the first config flag is set. Otherwise rule order stays as
+	/// Column sorting is on only when the sortable setting is on. Otherwise rule order stays as
 	/// the user arranged it.
 	/// </summary>
 	private void UpdateSortMode() {
 		DataGridViewColumnSortMode sortMode = DataGridViewColumnSortMode.NotSortable;
 		
-		if (Program.Config.GetFlagFirst()) {
+		if (Program.Config.GetSortable()) {
 			sortMode = DataGridViewColumnSortMode.Automatic;
 		}
 		
@@ -523,10 +521,8 @@ public sealed class ProfileEditorForm : System.Windows.Forms.Form {
 	}
 	
 	private void SortableMenuItem_Click(object sender, EventArgs e) {
-		ToolStripMenuItem menuItem = sortableMenuItem;
-		bool sortable;
-		Program.Config.SetFlagFirst(sortable = (!Program.Config.GetFlagFirst()));
-		menuItem.Checked = sortable;
+		Program.Config.SetSortable(!Program.Config.GetSortable());
+		sortableMenuItem.Checked = Program.Config.GetSortable();
 		UpdateSortMode();
 	}
 	

@@ -20,11 +20,11 @@ public sealed class SearchForm : Form {
         resultsGrid.DefaultCellStyle.Font = Program.Config.GetEditorFont();
         // Caps the saved height at the owner's height minus the reserved height and 100 more
         // pixels, e.g. 800 - 200 - 100 = 500, and stores the cap back in the config.
-        int maxHeight = owner.Height - Program.Config.GetSecondColumnWidth() - 100;
-        if (Program.Config.GetThirdColumnWidth() > maxHeight) {
-            Program.Config.SetThirdColumnWidth(maxHeight);
+        int maxHeight = owner.Height - Program.Config.GetTopPanelHeight() - 100;
+        if (Program.Config.GetSearchFormHeight() > maxHeight) {
+            Program.Config.SetSearchFormHeight(maxHeight);
         }
-        this.Size = new Size(owner.Width, Program.Config.GetThirdColumnWidth());
+        this.Size = new Size(owner.Width, Program.Config.GetSearchFormHeight());
         // Aligns the form's bottom edge with the owner's bottom edge.
         Location = new Point(owner.Location.X, owner.Location.Y + (owner.Height - this.Height));
     }

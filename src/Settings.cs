@@ -19,16 +19,16 @@ internal sealed class Settings
     public static string ProfilesFolder;
     public static StringComparison Comparison;
     private static string NewLine;
-    private bool showStatusStrip;
+    private bool sortable;
     private bool showMenuStrip;
-    private bool showToolStrip;
-    private Rectangle windowsLocationValue;
-    private Size windowsSizeValue;
-    private int splitDistance;
-    private int containerSplitDistance;
-    private int MessageSize;
-    private Font mainContentFont;
-    private string EncodingName;
+    private bool editorMaximized;
+    private Rectangle windowBounds;
+    private Size editorSize;
+    private int profileListWidth;
+    private int topPanelHeight;
+    private int searchFormHeight;
+    private Font editorFont;
+    private string selectedProfile;
     private TypeConverter converter;
 
     static Settings()
@@ -47,13 +47,13 @@ internal sealed class Settings
     {
         // These defaults stay in force when no settings file exists. If a read fails partway, the
         // values read before the failure are kept.
-        this.windowsLocationValue = new Rectangle(200, 100, 500, 350);
-        this.windowsSizeValue = new Size(600, 450);
-        this.splitDistance = 250;
-        this.containerSplitDistance = 90;
-        this.MessageSize = 200;
-        this.mainContentFont = new Font("Courier New", 8.25f);
-        this.EncodingName = string.Empty;
+        this.windowBounds = new Rectangle(200, 100, 500, 350);
+        this.editorSize = new Size(600, 450);
+        this.profileListWidth = 250;
+        this.topPanelHeight = 90;
+        this.searchFormHeight = 200;
+        this.editorFont = new Font("Courier New", 8.25f);
+        this.selectedProfile = string.Empty;
         this.converter = TypeDescriptor.GetConverter(typeof(Font));
     }
 
@@ -61,22 +61,22 @@ internal sealed class Settings
 
     public Font GetEditorFont()
     {
-        return this.mainContentFont;
+        return this.editorFont;
     }
 
     public void SetEditorFont(Font value)
     {
-        this.mainContentFont = value;
+        this.editorFont = value;
     }
 
-    public bool GetFlagFirst()
+    public bool GetSortable()
     {
-        return this.showStatusStrip;
+        return this.sortable;
     }
 
-    public void SetFlagFirst(bool value)
+    public void SetSortable(bool value)
     {
-        this.showStatusStrip = value;
+        this.sortable = value;
     }
 
     public bool GetFlagSecond()
@@ -89,74 +89,74 @@ internal sealed class Settings
         this.showMenuStrip = value;
     }
 
-    public bool GetFlagThird()
+    public bool GetEditorMaximized()
     {
-        return this.showToolStrip;
+        return this.editorMaximized;
     }
 
-    public void SetFlagThird(bool value)
+    public void SetEditorMaximized(bool value)
     {
-        this.showToolStrip = value;
+        this.editorMaximized = value;
     }
 
     public Rectangle GetWindowBounds()
     {
-        return this.windowsLocationValue;
+        return this.windowBounds;
     }
 
     public void SetWindowBounds(Rectangle value)
     {
-        this.windowsLocationValue = value;
+        this.windowBounds = value;
     }
 
-    public Size GetDefaultSize()
+    public Size GetEditorSize()
     {
-        return this.windowsSizeValue;
+        return this.editorSize;
     }
 
-    public void SetDefaultSize(Size value)
+    public void SetEditorSize(Size value)
     {
-        this.windowsSizeValue = value;
+        this.editorSize = value;
     }
 
-    public int GetFirstColumnWidth()
+    public int GetProfileListWidth()
     {
-        return this.splitDistance;
+        return this.profileListWidth;
     }
 
-    public void SetFirstColumnWidth(int value)
+    public void SetProfileListWidth(int value)
     {
-        this.splitDistance = value;
+        this.profileListWidth = value;
     }
 
-    public int GetSecondColumnWidth()
+    public int GetTopPanelHeight()
     {
-        return this.containerSplitDistance;
+        return this.topPanelHeight;
     }
 
-    public void SetSecondColumnWidth(int value)
+    public void SetTopPanelHeight(int value)
     {
-        this.containerSplitDistance = value;
+        this.topPanelHeight = value;
     }
 
-    public int GetThirdColumnWidth()
+    public int GetSearchFormHeight()
     {
-        return this.MessageSize;
+        return this.searchFormHeight;
     }
 
-    public void SetThirdColumnWidth(int value)
+    public void SetSearchFormHeight(int value)
     {
-        this.MessageSize = value;
+        this.searchFormHeight = value;
     }
 
     public string GetSelectedProfile()
     {
-        return this.EncodingName;
+        return this.selectedProfile;
     }
 
     public void SetSelectedProfile(string value)
     {
-        this.EncodingName = value;
+        this.selectedProfile = value;
     }
 
     /// <summary>
@@ -215,9 +215,9 @@ internal sealed class Settings
     #endregion
 
     /// <summary>
-    /// Layout: a flags byte (bit 0 GetFlagSecond, bit 1 GetFlagThird, bit 2 GetFlagFirst, bit 3
-    /// profile present), the font string, X and Y as Int32, seven UInt16 sizes, then an optional
-    /// code page and profile name.
+    /// Layout: a flags byte (bit 0 GetFlagSecond, bit 1 GetEditorMaximized, bit 2 GetSortable,
+    /// bit 3 profile present), the font string, X and Y as Int32, seven UInt16 sizes, then an
+    /// optional code page and profile name.
     /// </summary>
     public void SaveSettings()
     {
@@ -230,13 +230,13 @@ internal sealed class Settings
 
             // A selected name that matches no loaded profile is not written, so it is lost on the
             // next load.
-            bool hasEncoding = HasSelectedProfile();
+            bool hasProfile = HasSelectedProfile();
 
-            BinaryWriter writer = new BinaryWriter((Stream)new FileStream(SettingsFolder + Application.ProductName + ".uAc01", FileMode.Create, FileAccess.Write, FileShare.None));
+            BinaryWriter writer = new BinaryWriter(new FileStream(SettingsFolder + Application.ProductName + ".uAc01", FileMode.Create, FileAccess.Write, FileShare.None));
             
             try
             {
-                BitArray array = new BitArray(new bool[] { GetFlagSecond(), GetFlagThird(), GetFlagFirst(), hasEncoding });
+                BitArray array = new BitArray(new bool[] { GetFlagSecond(), GetEditorMaximized(), GetSortable(), hasProfile });
                 byte[] buffer = new byte[1];
                 array.CopyTo(buffer, 0);
                 writer.Write(buffer);
@@ -254,13 +254,13 @@ internal sealed class Settings
                 // box shows it and the file is left incomplete.
                 writer.Write(Convert.ToUInt16(GetWindowBounds().Width));
                 writer.Write(Convert.ToUInt16(GetWindowBounds().Height));
-                writer.Write(Convert.ToUInt16(GetDefaultSize().Width));
-                writer.Write(Convert.ToUInt16(GetDefaultSize().Height));
-                writer.Write(Convert.ToUInt16(GetFirstColumnWidth()));
-                writer.Write(Convert.ToUInt16(GetSecondColumnWidth()));
-                writer.Write(Convert.ToUInt16(GetThirdColumnWidth()));
+                writer.Write(Convert.ToUInt16(GetEditorSize().Width));
+                writer.Write(Convert.ToUInt16(GetEditorSize().Height));
+                writer.Write(Convert.ToUInt16(GetProfileListWidth()));
+                writer.Write(Convert.ToUInt16(GetTopPanelHeight()));
+                writer.Write(Convert.ToUInt16(GetSearchFormHeight()));
 
-                if (hasEncoding)
+                if (hasProfile)
                 {
                     Encoding enc = GetSelectedEncoding();
                     // The code page is stored before the name so the loader can decode it.
@@ -274,7 +274,7 @@ internal sealed class Settings
             finally
             {
                 writer.Close();
-                ((IDisposable)writer).Dispose();
+                writer.Dispose();
             }
         }
         catch (Exception exception)
@@ -293,31 +293,31 @@ internal sealed class Settings
         {
             if (Directory.Exists(SettingsFolder))
             {
-                string Path = SettingsFolder + Application.ProductName;
+                string settingsPath = SettingsFolder + Application.ProductName;
 
-                if (File.Exists(Path + ".uAc01"))
+                if (File.Exists(settingsPath + ".uAc01"))
                 {
-                    BinaryReader reader = new BinaryReader((Stream)new FileStream(Path + ".uAc01", FileMode.Open, FileAccess.Read, FileShare.None));
+                    BinaryReader reader = new BinaryReader(new FileStream(settingsPath + ".uAc01", FileMode.Open, FileAccess.Read, FileShare.None));
                     
                     try
                     {
                         BitArray array = new BitArray(reader.ReadBytes(1));
                         SetFlagSecond(array[0]);
-                        SetFlagThird(array[1]);
-                        SetFlagFirst(array[2]);
-                        bool hasEncoding = array[3];
+                        SetEditorMaximized(array[1]);
+                        SetSortable(array[2]);
+                        bool hasProfile = array[3];
 
                         SetEditorFont((Font)this.converter.ConvertFromString(Encoding.ASCII.GetString(reader.ReadBytes(reader.ReadByte()))));
 
                         // C# evaluates arguments left to right, so X, Y, width and height are read
                         // in file order.
                         SetWindowBounds(new Rectangle(reader.ReadInt32(), reader.ReadInt32(), reader.ReadUInt16(), reader.ReadUInt16()));
-                        SetDefaultSize(new Size(reader.ReadUInt16(), reader.ReadUInt16()));
-                        SetFirstColumnWidth(reader.ReadUInt16());
-                        SetSecondColumnWidth(reader.ReadUInt16());
-                        SetThirdColumnWidth(reader.ReadUInt16());
+                        SetEditorSize(new Size(reader.ReadUInt16(), reader.ReadUInt16()));
+                        SetProfileListWidth(reader.ReadUInt16());
+                        SetTopPanelHeight(reader.ReadUInt16());
+                        SetSearchFormHeight(reader.ReadUInt16());
 
-                        if (hasEncoding)
+                        if (hasProfile)
                         {
                             Encoding enc = Encoding.GetEncoding(reader.ReadInt32());
                             // Only the name is restored. It matters only if a profile with that
@@ -328,7 +328,7 @@ internal sealed class Settings
                     finally
                     {
                         reader.Close();
-                        ((IDisposable)reader).Dispose();
+                        reader.Dispose();
                     }
                 }
             }

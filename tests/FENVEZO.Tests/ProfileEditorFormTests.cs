@@ -157,11 +157,11 @@ public class ProfileEditorFormTests : IDisposable
         DataGridView grid = Control<DataGridView>(editor, "rulesGrid");
 
         TestSupport.Call(editor, "SortableMenuItem_Click", null, EventArgs.Empty);
-        Assert.True(Program.Config.GetFlagFirst());
+        Assert.True(Program.Config.GetSortable());
         Assert.All(grid.Columns.Cast<DataGridViewColumn>(), column => Assert.Equal(DataGridViewColumnSortMode.Automatic, column.SortMode));
 
         TestSupport.Call(editor, "SortableMenuItem_Click", null, EventArgs.Empty);
-        Assert.False(Program.Config.GetFlagFirst());
+        Assert.False(Program.Config.GetSortable());
         Assert.All(grid.Columns.Cast<DataGridViewColumn>(), column => Assert.Equal(DataGridViewColumnSortMode.NotSortable, column.SortMode));
     }
 
@@ -171,7 +171,7 @@ public class ProfileEditorFormTests : IDisposable
         ProfileEditorForm editor = OpenEditor(TestSupport.Profile("alpha", new[] { ".txt" }, "Alpha", "x", "gamma", "z", "beta", "ALPHABET"));
         Select(editor, "alpha");
         DataGridView grid = Control<DataGridView>(editor, "rulesGrid");
-        Program.Config.SetThirdColumnWidth(5000);
+        Program.Config.SetSearchFormHeight(5000);
 
         using (SearchForm search = new SearchForm(editor, grid, 0))
         {
@@ -183,7 +183,7 @@ public class ProfileEditorFormTests : IDisposable
 
             Assert.Equal(new object[] { 0, 2 }, results.Rows.Cast<DataGridViewRow>().Select(row => row.Tag));
             Assert.Equal(new[] { 2 }, grid.SelectedRows.Cast<DataGridViewRow>().Select(row => row.Index));
-            Assert.Equal(editor.Height - Program.Config.GetSecondColumnWidth() - 100, Program.Config.GetThirdColumnWidth());
+            Assert.Equal(editor.Height - Program.Config.GetTopPanelHeight() - 100, Program.Config.GetSearchFormHeight());
         }
     }
 }

@@ -19,26 +19,26 @@ public class SettingsTests : IDisposable
     {
         Program.Profiles.Add(new Item("alpha"));
         Settings saved = new Settings();
-        saved.SetFlagFirst(true);
-        saved.SetFlagThird(true);
+        saved.SetSortable(true);
+        saved.SetEditorMaximized(true);
         saved.SetEditorFont(new Font(FontFamily.GenericSansSerif, 11f));
         saved.SetWindowBounds(new Rectangle(-5, 40, 700, 500));
-        saved.SetDefaultSize(new Size(640, 480));
-        saved.SetFirstColumnWidth(111);
-        saved.SetSecondColumnWidth(122);
-        saved.SetThirdColumnWidth(133);
+        saved.SetEditorSize(new Size(640, 480));
+        saved.SetProfileListWidth(111);
+        saved.SetTopPanelHeight(122);
+        saved.SetSearchFormHeight(133);
         saved.SetSelectedProfile("alpha");
         saved.SaveSettings();
 
         Settings loaded = new Settings();
         loaded.LoadSettings();
 
-        Assert.Equal(new[] { true, false, true }, new[] { loaded.GetFlagFirst(), loaded.GetFlagSecond(), loaded.GetFlagThird() });
+        Assert.Equal(new[] { true, false, true }, new[] { loaded.GetSortable(), loaded.GetFlagSecond(), loaded.GetEditorMaximized() });
         Assert.Equal(saved.GetEditorFont().Name, loaded.GetEditorFont().Name);
         Assert.Equal(11f, loaded.GetEditorFont().Size);
         Assert.Equal(new Rectangle(-5, 40, 700, 500), loaded.GetWindowBounds());
-        Assert.Equal(new Size(640, 480), loaded.GetDefaultSize());
-        Assert.Equal(new[] { 111, 122, 133 }, new[] { loaded.GetFirstColumnWidth(), loaded.GetSecondColumnWidth(), loaded.GetThirdColumnWidth() });
+        Assert.Equal(new Size(640, 480), loaded.GetEditorSize());
+        Assert.Equal(new[] { 111, 122, 133 }, new[] { loaded.GetProfileListWidth(), loaded.GetTopPanelHeight(), loaded.GetSearchFormHeight() });
         Assert.Equal("alpha", loaded.GetSelectedProfile());
     }
 
@@ -48,13 +48,13 @@ public class SettingsTests : IDisposable
         Program.Profiles.Add(new Item("alpha"));
         Settings saved = new Settings();
         saved.SetSelectedProfile("ghost");
-        saved.SetFirstColumnWidth(77);
+        saved.SetProfileListWidth(77);
         saved.SaveSettings();
 
         Settings loaded = new Settings();
         loaded.LoadSettings();
 
         Assert.Equal(string.Empty, loaded.GetSelectedProfile());
-        Assert.Equal(77, loaded.GetFirstColumnWidth());
+        Assert.Equal(77, loaded.GetProfileListWidth());
     }
 }
