@@ -14,13 +14,13 @@ internal sealed class FileProcessor : WorkerBase
     public List<string> OversizedFiles;
     private List<string> FileList;
     private List<string> SearchList;
-    private Item FindReplceObject;
+    private Item Profile;
     private string DSC;
-    private char[] sChars;
-    private int isCharsCount;
+    private char[] separators;
+    private int separatorCount;
 
     // Methods
-    public FileProcessor(List<string> FileList, List<string> SearchList, Item FileObject)
+    public FileProcessor(List<string> FileList, List<string> SearchList, Item Profile)
     {
         this.ModifiedFiles = new List<string>();
         this.SkippedFiles = new List<string>();
@@ -32,18 +32,18 @@ internal sealed class FileProcessor : WorkerBase
 
         this.FileList = FileList;
         this.SearchList = SearchList;
-        this.FindReplceObject = FileObject;
+        this.Profile = Profile;
     }
 
     /// <summary>
     /// Returns true when the character at strIndex is NOT a separator, meaning the match touches
     /// another word and must be skipped.
     /// </summary>
-    private bool CharCompare(string str, int strIndex)
+    private bool IsWordChar(string str, int strIndex)
     {
-        for (int i = 0; i < this.isCharsCount; i++)
+        for (int i = 0; i < this.separatorCount; i++)
         {
-            if (str[strIndex].Equals(this.sChars[i]))
+            if (str[strIndex].Equals(this.separators[i]))
             {
                 return false;
             }
@@ -57,8 +57,8 @@ internal sealed class FileProcessor : WorkerBase
     /// </summary>
     private void FileOrDirSearch(string File)
     {
-        bool chang = false;
-        foreach (string pattern in this.FindReplceObject.Extensions)
+        bool changed = false;
+        foreach (string pattern in this.Profile.Extensions)
         {
             // Extensions are compared ordinally, ignoring case.
             if (File.EndsWith(pattern, Settings.Comparison))
@@ -68,17 +68,17 @@ internal sealed class FileProcessor : WorkerBase
                 bool isHidden = (attributes & FileAttributes.Hidden) == FileAttributes.Hidden;
 
                 // A file skipped for both reasons is listed in both ReadOnlyFiles and HiddenFiles.
-                if (this.FindReplceObject.GetSkipReadOnly() & isReadOnly)
+                if (this.Profile.GetSkipReadOnly() & isReadOnly)
                 {
                     this.ReadOnlyFiles.Add(File);
-                    if (this.FindReplceObject.GetSkipHidden() & isHidden) this.HiddenFiles.Add(File);
+                    if (this.Profile.GetSkipHidden() & isHidden) this.HiddenFiles.Add(File);
                     return;
                 }
 
-                if (this.FindReplceObject.GetSkipHidden() & isHidden)
+                if (this.Profile.GetSkipHidden() & isHidden)
                 {
                     this.HiddenFiles.Add(File);
-                    if (this.FindReplceObject.GetSkipReadOnly() & isReadOnly) this.ReadOnlyFiles.Add(File);
+                    if (this.Profile.GetSkipReadOnly() & isReadOnly) this.ReadOnlyFiles.Add(File);
                     return;
                 }
 
@@ -86,15 +86,15 @@ internal sealed class FileProcessor : WorkerBase
                 int contentsCount;
                 // Open or read errors propagate to the caller, which lists them and goes on with
                 // the next file.
-                StreamReader reader = new StreamReader(new FileStream(File, FileMode.Open, FileAccess.Read, FileShare.None), this.FindReplceObject.GetEncoding());
+                StreamReader reader = new StreamReader(new FileStream(File, FileMode.Open, FileAccess.Read, FileShare.None), this.Profile.GetEncoding());
                 
                 try
                 {
-                    if (this.FindReplceObject.GetLimitSize())
+                    if (this.Profile.GetLimitSize())
                     {
                         // This is the raw byte length of the stream, not a character count.
-                        long lengthDelta = reader.BaseStream.Length;
-                        if (lengthDelta > 500000)
+                        long byteLength = reader.BaseStream.Length;
+                        if (byteLength > 500000)
                         {   // only files up to 500000 bytes are processed
                             this.OversizedFiles.Add(File);
                             return;
@@ -102,15 +102,15 @@ internal sealed class FileProcessor : WorkerBase
 
                         while (!reader.EndOfStream)
                         {
-                            string strDelta = reader.ReadLine();
+                            string line = reader.ReadLine();
                             // One line over 250 characters also marks the whole file as oversized.
-                            if (strDelta.Length > 250)
+                            if (line.Length > 250)
                             {
                                 this.OversizedFiles.Add(File);
                                 return;
                             }
 
-                            contentsList.Add(strDelta);
+                            contentsList.Add(line);
                         }
                     }
                     else while (!reader.EndOfStream) contentsList.Add(reader.ReadLine());
@@ -118,52 +118,52 @@ internal sealed class FileProcessor : WorkerBase
                 finally
                 {
                     reader.Close();
-                    ((IDisposable)reader).Dispose();
+                    reader.Dispose();
                 }
 
                 contentsCount = contentsList.Count;
 
                 // Rules run in list order, each on the text left by the previous ones.
-                if (this.FindReplceObject.GetWholeWord())
+                if (this.Profile.GetWholeWord())
                 {
-                    int currIndex, searchListLength, foundIndex, replceEnd;
-                    foreach (ReplacementRule findReplce in this.FindReplceObject.Rules)
+                    int lineLength, findLength, foundIndex, matchEnd;
+                    foreach (ReplacementRule rule in this.Profile.Rules)
                     {   // Search and Replace in the file content
                         // An empty find string would match at every position, so it is skipped.
-                        if (findReplce.GetFind() != string.Empty)
+                        if (rule.GetFind() != string.Empty)
                         {
-                            searchListLength = findReplce.GetFind().Length;
+                            findLength = rule.GetFind().Length;
 
                             for (int i = 0; i < contentsCount; i++)
                             {
-                                currIndex = contentsList[i].Length;
+                                lineLength = contentsList[i].Length;
                                 foundIndex = 0;
                                 // The search resumes after the inserted text, so a replacement is
                                 // never rescanned. Keeping foundIndex below the line length keeps
                                 // the start index valid for IndexOf.
-                                while (foundIndex < currIndex && (foundIndex = contentsList[i].IndexOf(findReplce.GetFind(), foundIndex)) > -1)
+                                while (foundIndex < lineLength && (foundIndex = contentsList[i].IndexOf(rule.GetFind(), foundIndex)) > -1)
                                 {
-                                    replceEnd = foundIndex + searchListLength;
+                                    matchEnd = foundIndex + findLength;
 
                                     // The start of a line counts as a boundary. Example with
                                     // separators " " plus "/": find "cat" in "cat/concat" replaces
                                     // the match at 0 and skips the one at 7, which follows 'n'.
-                                    if (foundIndex > 0 && CharCompare(contentsList[i], foundIndex - 1))
+                                    if (foundIndex > 0 && IsWordChar(contentsList[i], foundIndex - 1))
                                     {
-                                        foundIndex = replceEnd;
+                                        foundIndex = matchEnd;
                                     }
-                                    else if (replceEnd < currIndex && CharCompare(contentsList[i], replceEnd))
+                                    else if (matchEnd < lineLength && IsWordChar(contentsList[i], matchEnd))
                                     {
-                                        foundIndex = replceEnd;
+                                        foundIndex = matchEnd;
                                     }
                                     else
                                     {
-                                        contentsList[i] = contentsList[i].Remove(foundIndex, searchListLength).Insert(foundIndex, findReplce.GetReplacement());
+                                        contentsList[i] = contentsList[i].Remove(foundIndex, findLength).Insert(foundIndex, rule.GetReplacement());
                                         // The line length changes with each replacement, so the
                                         // bound is refreshed.
-                                        currIndex = contentsList[i].Length;
-                                        foundIndex += findReplce.GetReplacement().Length;
-                                        chang = true;
+                                        lineLength = contentsList[i].Length;
+                                        foundIndex += rule.GetReplacement().Length;
+                                        changed = true;
                                     }
                                 }
                             }
@@ -172,30 +172,30 @@ internal sealed class FileProcessor : WorkerBase
                 }
                 else
                 {
-                    foreach (ReplacementRule fReplce in this.FindReplceObject.Rules)
+                    foreach (ReplacementRule rule in this.Profile.Rules)
                     {   // Search and Replace in the file content
-                        if (fReplce.GetFind() != string.Empty)
+                        if (rule.GetFind() != string.Empty)
                         {
                             // Plain mode uses ordinal, case-sensitive matching and replaces every
                             // occurrence in the line.
                             for (int j = 0; j < contentsCount; j++)
                             {
-                                if (contentsList[j].Contains(fReplce.GetFind()))
+                                if (contentsList[j].Contains(rule.GetFind()))
                                 {
-                                    contentsList[j] = contentsList[j].Replace(fReplce.GetFind(), fReplce.GetReplacement());
-                                    chang = true;
+                                    contentsList[j] = contentsList[j].Replace(rule.GetFind(), rule.GetReplacement());
+                                    changed = true;
                                 }
                             }
                         }
                     }
                 }
 
-                if (chang)
+                if (changed)
                 {
                     // The new text goes to a temporary file in the same folder first. If writing
                     // fails, the original is left untouched.
                     string fileName = Path.GetDirectoryName(File) + this.DSC + ".nxz#C$" + Path.GetFileName(File) + ".UwV&l7&KMx";
-                    StreamWriter writer = new StreamWriter(new FileStream(fileName, FileMode.Create, FileAccess.Write, FileShare.None), this.FindReplceObject.GetEncoding());
+                    StreamWriter writer = new StreamWriter(new FileStream(fileName, FileMode.Create, FileAccess.Write, FileShare.None), this.Profile.GetEncoding());
 
                     // changed is set only after a line was modified, so there is at least one line
                     // and the index is never negative.
@@ -215,7 +215,7 @@ internal sealed class FileProcessor : WorkerBase
                     finally
                     {
                         writer.Close();
-                        ((IDisposable)writer).Dispose();
+                        writer.Dispose();
                     }
 
                     // A read-only file must be made writable before it can be deleted.
@@ -274,8 +274,8 @@ internal sealed class FileProcessor : WorkerBase
     protected override void Run(object Sender)
     {
         // "/" always counts as a separator besides the profile's own.
-        this.sChars = this.FindReplceObject.GetSeparators().Insert(0, "/").ToCharArray();
-        isCharsCount = this.sChars.Length;
+        this.separators = this.Profile.GetSeparators().Insert(0, "/").ToCharArray();
+        separatorCount = this.separators.Length;
 
         // Listed files are handled first, then each folder recursively.
         foreach (String item in this.FileList)
