@@ -23,12 +23,12 @@ internal sealed class ProfileLoader : WorkerBase
     /// extensions, separators, UInt16 rule count, then rules. Every text field has a length prefix
     /// in bytes.
     /// </summary>
-    private void FindSyntaxInSyntaxFile(string FilePath)
+    private void LoadProfile(string FilePath)
     {
         try
         {
-            bool flag;
-            ReplacementRule obj3;
+            bool longRules;
+            ReplacementRule rule;
             // The profile name is the file name without ".syn".
             Item item = new Item(Path.GetFileNameWithoutExtension(FilePath));
             // FileShare.None makes the open fail while another process has the file open; the
@@ -43,7 +43,7 @@ internal sealed class ProfileLoader : WorkerBase
                     // Bit 0 picks the length size for rules, and bits 1 to 4 are the options. This
                     // order must match ProfileSaver.
                     BitArray array = new BitArray(reader.ReadBytes(1));
-                    flag = array[0];
+                    longRules = array[0];
                     item.SetWholeWord(array[1]);
                     item.SetSkipReadOnly(array[2]);
                     item.SetSkipHidden(array[3]);
@@ -64,24 +64,24 @@ internal sealed class ProfileLoader : WorkerBase
                     count = reader.ReadUInt16();
                     // Two-byte prefixes allow up to 65535 bytes per find or replacement string,
                     // one-byte prefixes up to 255.
-                    if (flag)
+                    if (longRules)
                     {
                         for (int j = 0; j < count; j++)
                         {   // Find and Replace list with lengths stored in two bytes
-                            obj3 = new ReplacementRule();
-                            obj3.SetFind(item.GetEncoding().GetString(reader.ReadBytes(reader.ReadUInt16())));
-                            obj3.SetReplacement(item.GetEncoding().GetString(reader.ReadBytes(reader.ReadUInt16())));
-                            item.Rules.Add(obj3);
+                            rule = new ReplacementRule();
+                            rule.SetFind(item.GetEncoding().GetString(reader.ReadBytes(reader.ReadUInt16())));
+                            rule.SetReplacement(item.GetEncoding().GetString(reader.ReadBytes(reader.ReadUInt16())));
+                            item.Rules.Add(rule);
                         }
                     }
                     else
                     {
                         for (int k = 0; k < count; k++)
                         {   // Find and Replace list with lengths stored in one byte
-                            obj3 = new ReplacementRule();
-                            obj3.SetFind(item.GetEncoding().GetString(reader.ReadBytes(reader.ReadByte())));
-                            obj3.SetReplacement(item.GetEncoding().GetString(reader.ReadBytes(reader.ReadByte())));
-                            item.Rules.Add(obj3);
+                            rule = new ReplacementRule();
+                            rule.SetFind(item.GetEncoding().GetString(reader.ReadBytes(reader.ReadByte())));
+                            rule.SetReplacement(item.GetEncoding().GetString(reader.ReadBytes(reader.ReadByte())));
+                            item.Rules.Add(rule);
                         }
                     }
                 }
@@ -95,7 +95,7 @@ internal sealed class ProfileLoader : WorkerBase
             finally
             {
                 reader.Close();
-                ((IDisposable)reader).Dispose();
+                reader.Dispose();
             }
 
             // Added only after a complete read; a failure partway leaves the profile out.
@@ -119,7 +119,7 @@ internal sealed class ProfileLoader : WorkerBase
                     // Only names ending in ".syn" are read, with a case-sensitive match.
                     if (str.EndsWith(".syn"))
                     {
-                        this.FindSyntaxInSyntaxFile(str);
+                        this.LoadProfile(str);
                     }
                 }
             }

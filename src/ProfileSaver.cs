@@ -8,16 +8,15 @@ using System.Windows.Forms;
 internal sealed class ProfileSaver : WorkerBase
 {
     private string DSC;
-    private List<Item> List;
+    private List<Item> Profiles;
 
     /// <summary>
     /// The given list is kept by reference, not copied.
     /// </summary>
-    public ProfileSaver(List<Item> List)
+    public ProfileSaver(List<Item> Profiles)
     {
         this.DSC = Path.DirectorySeparatorChar.ToString();
-        this.List = new List<Item>();
-        this.List = List;
+        this.Profiles = Profiles;
     }
 
     protected override void Run(object Sender)
@@ -28,7 +27,7 @@ internal sealed class ProfileSaver : WorkerBase
 
             bool longRules;
             byte[] buffer;
-            foreach (Item item in this.List)
+            foreach (Item item in this.Profiles)
             {
                 // Only modified profiles are written. The flag is cleared only after a write with
                 // no exception.
@@ -80,29 +79,29 @@ internal sealed class ProfileSaver : WorkerBase
 
                             if (longRules)
                             {
-                                foreach (ReplacementRule item4 in item.Rules)
+                                foreach (ReplacementRule rule in item.Rules)
                                 {   // Search and Replace with lengths stored in two bytes
-                                    buffer = item.GetEncoding().GetBytes(item4.GetFind());
+                                    buffer = item.GetEncoding().GetBytes(rule.GetFind());
                                     // Each encoded string may be at most 65535 bytes.
                                     writer.Write(Convert.ToUInt16(buffer.Length));
                                     writer.Write(buffer);
 
-                                    buffer = item.GetEncoding().GetBytes(item4.GetReplacement());
+                                    buffer = item.GetEncoding().GetBytes(rule.GetReplacement());
                                     writer.Write(Convert.ToUInt16(buffer.Length));
                                     writer.Write(buffer);
                                 }
                             }
                             else
                             {
-                                foreach (ReplacementRule item5 in item.Rules)
+                                foreach (ReplacementRule rule in item.Rules)
                                 {   // Search and Replace with lengths stored in one byte
-                                    buffer = item.GetEncoding().GetBytes(item5.GetFind());
+                                    buffer = item.GetEncoding().GetBytes(rule.GetFind());
                                     // Each encoded find or replacement must fit in 255 bytes here,
                                     // or the write throws.
                                     writer.Write(Convert.ToByte(buffer.Length));
                                     writer.Write(buffer);
 
-                                    buffer = item.GetEncoding().GetBytes(item5.GetReplacement());
+                                    buffer = item.GetEncoding().GetBytes(rule.GetReplacement());
                                     writer.Write(Convert.ToByte(buffer.Length));
                                     writer.Write(buffer);
                                 }
@@ -111,7 +110,7 @@ internal sealed class ProfileSaver : WorkerBase
                         finally
                         {
                             writer.Close();
-                            ((IDisposable)writer).Dispose();
+                            writer.Dispose();
                         }
 
                         // ProfilesFolder ends with a separator, so the profile name must be a
