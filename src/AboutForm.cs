@@ -127,7 +127,7 @@ public sealed class AboutForm : Form
       this.basePanel.Size = new Size(504, 320);
       this.basePanel.TabIndex = 1;
       this.updateButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-      this.updateButton.Image = Resources2.GetBitmap1();
+      this.updateButton.Image = Resources2.GetArrowKeysDisabled();
       this.updateButton.ImageAlign = ContentAlignment.MiddleLeft;
       this.updateButton.Location = new Point(7, 282);
       this.updateButton.Name = StringLoader.GetString(-1458911357);

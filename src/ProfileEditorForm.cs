@@ -813,7 +813,7 @@ public sealed class ProfileEditorForm : System.Windows.Forms.Form {
 		profilesMenu.Name = StringLoader.GetString(-1458909456);
 		profilesMenu.Size = new Size(118, 76);
 		profilesMenu.Opening += new System.ComponentModel.CancelEventHandler(ProfilesMenu_Opening);
-		newProfileMenuItem.Image = ((System.Drawing.Image)(Resources2.GetBitmap9()));
+		newProfileMenuItem.Image = Resources2.GetPaste();
 		newProfileMenuItem.Name = StringLoader.GetString(-1458909503);
 		newProfileMenuItem.Size = new Size(117, 22);
 		newProfileMenuItem.Text = StringLoader.GetString(-1458909488);
@@ -826,7 +826,7 @@ public sealed class ProfileEditorForm : System.Windows.Forms.Form {
 		renameProfileMenuItem.Click += new System.EventHandler(RenameProfileMenuItem_Click);
 		profilesSeparator.Name = StringLoader.GetString(-1458909586);
 		profilesSeparator.Size = new Size(114, 6);
-		deleteProfileMenuItem.Image = ((System.Drawing.Image)(Resources2.GetBitmap11()));
+		deleteProfileMenuItem.Image = Resources2.GetRun();
 		deleteProfileMenuItem.Name = StringLoader.GetString(-1458909573);
 		deleteProfileMenuItem.Size = new Size(117, 22);
 		deleteProfileMenuItem.Text = StringLoader.GetString(-1458909620);
@@ -878,7 +878,7 @@ public sealed class ProfileEditorForm : System.Windows.Forms.Form {
 		rulesMenu.Name = StringLoader.GetString(-1458909456);
 		rulesMenu.Size = new Size(180, 182);
 		rulesMenu.Opening += new System.ComponentModel.CancelEventHandler(RulesMenu_Opening);
-		insertRowMenuItem.Image = ((System.Drawing.Image)(Resources2.GetBitmap9()));
+		insertRowMenuItem.Image = Resources2.GetPaste();
 		insertRowMenuItem.Name = StringLoader.GetString(-1458909261);
 		insertRowMenuItem.ShortcutKeys = (((Keys)((Keys.I | Keys.Control))));
 		insertRowMenuItem.Size = new Size(179, 22);
@@ -886,13 +886,13 @@ public sealed class ProfileEditorForm : System.Windows.Forms.Form {
 		insertRowMenuItem.Click += new System.EventHandler(InsertRowMenuItem_Click);
 		rulesSeparator1.Name = StringLoader.GetString(-1458909289);
 		rulesSeparator1.Size = new Size(176, 6);
-		moveUpMenuItem.Image = ((System.Drawing.Image)(Resources2.GetBitmap12()));
+		moveUpMenuItem.Image = Resources2.GetFENVEZO();
 		moveUpMenuItem.Name = StringLoader.GetString(-1458909344);
 		moveUpMenuItem.ShortcutKeys = (((Keys)((Keys.U | Keys.Control))));
 		moveUpMenuItem.Size = new Size(179, 22);
 		moveUpMenuItem.Text = StringLoader.GetString(-1458909324);
 		moveUpMenuItem.Click += new System.EventHandler(MoveUpMenuItem_Click);
-		moveDownMenuItem.Image = ((System.Drawing.Image)(Resources2.GetBitmap2()));
+		moveDownMenuItem.Image = Resources2.GetArrowKeysEnabled();
 		moveDownMenuItem.Name = StringLoader.GetString(-1458909374);
 		moveDownMenuItem.ShortcutKeys = (((Keys)((Keys.D | Keys.Control))));
 		moveDownMenuItem.Size = new Size(179, 22);
@@ -917,7 +917,7 @@ public sealed class ProfileEditorForm : System.Windows.Forms.Form {
 		profilesDropDown.ItemClicked += new System.Windows.Forms.ToolStripItemClickedEventHandler(ProfilesDropDown_ItemClicked);
 		rulesSeparator3.Name = StringLoader.GetString(-1458909998);
 		rulesSeparator3.Size = new Size(176, 6);
-		deleteRowsMenuItem.Image = ((System.Drawing.Image)(Resources2.GetBitmap11()));
+		deleteRowsMenuItem.Image = Resources2.GetRun();
 		deleteRowsMenuItem.Name = StringLoader.GetString(-1458909985);
 		deleteRowsMenuItem.Size = new Size(179, 22);
 		deleteRowsMenuItem.Text = StringLoader.GetString(-1458910029);

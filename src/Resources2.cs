@@ -37,62 +37,62 @@ internal sealed class Resources2
         Resources2.resourceCulture = value;
     }
 
-    internal static Bitmap GetBitmap1()
+    internal static Bitmap GetArrowKeysDisabled()
     {
         return (Bitmap)Resources2.GetResourceManager().GetObject("ArrowKeysDisabled", Resources2.resourceCulture);
     }
 
-    internal static Bitmap GetBitmap2()
+    internal static Bitmap GetArrowKeysEnabled()
     {
         return (Bitmap)Resources2.GetResourceManager().GetObject("ArrowKeysEnabled", Resources2.resourceCulture);
     }
 
-    internal static Bitmap GetBitmap3()
+    internal static Bitmap GetCloseFolder()
     {
         return (Bitmap)Resources2.GetResourceManager().GetObject("CloseFolder", Resources2.resourceCulture);
     }
 
-    internal static Bitmap GetBitmap4()
+    internal static Bitmap GetCopy()
     {
         return (Bitmap)Resources2.GetResourceManager().GetObject("Copy", Resources2.resourceCulture);
     }
 
-    internal static Bitmap GetBitmap5()
+    internal static Bitmap GetCut()
     {
         return (Bitmap)Resources2.GetResourceManager().GetObject("Cut", Resources2.resourceCulture);
     }
 
-    internal static Bitmap GetBitmap6()
+    internal static Bitmap GetDisableStop()
     {
         return (Bitmap)Resources2.GetResourceManager().GetObject("Disable_Stop", Resources2.resourceCulture);
     }
 
-    internal static Bitmap GetBitmap7()
+    internal static Bitmap GetMessagesAlert()
     {
         return (Bitmap)Resources2.GetResourceManager().GetObject("MessagesAlert", Resources2.resourceCulture);
     }
 
-    internal static Bitmap GetBitmap8()
+    internal static Bitmap GetOpenFolder()
     {
         return (Bitmap)Resources2.GetResourceManager().GetObject("OpenFolder", Resources2.resourceCulture);
     }
 
-    internal static Bitmap GetBitmap9()
+    internal static Bitmap GetPaste()
     {
         return (Bitmap)Resources2.GetResourceManager().GetObject("Paste", Resources2.resourceCulture);
     }
 
-    internal static Bitmap GetBitmap10()
+    internal static Bitmap GetRedo()
     {
         return (Bitmap)Resources2.GetResourceManager().GetObject("Redo", Resources2.resourceCulture);
     }
 
-    internal static Bitmap GetBitmap11()
+    internal static Bitmap GetRun()
     {
         return (Bitmap)Resources2.GetResourceManager().GetObject("Run", Resources2.resourceCulture);
     }
 
-    internal static Bitmap GetBitmap12()
+    internal static Bitmap GetFENVEZO()
     {
         return (Bitmap)Resources2.GetResourceManager().GetObject("FENVEZO", Resources2.resourceCulture);
     }
